@@ -1,0 +1,1484 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// The first 8 bytes are zeroed before fgr runs, so fgr never reads uninitialized memory in
+    /// that field.
+    /// </summary>
+    internal static unsafe AString* InitAString(AString* h, string pString)
+    {
+        *(long*)h = 0L;
+        Module1.fgr((ATL.dc*)h, pString);
+        return h;
+    }
+
+    internal static unsafe ATL.IAtlStringMgr* GetStringManager()
+    {
+        return AfxGetStringManager();
+    }
+
+    internal static unsafe void DeleteMemory(void* p)
+    {
+        delete(p);
+    }
+
+    internal static unsafe void* AllocateMemory(ulong nSize)
+    {
+        return @new(nSize);
+    }
+
+    internal static unsafe void* AllocatePlacement(ulong _Size, void* _Where)
+    {
+        return _Where;
+    }
+
+    internal static unsafe void* AllocatePlacementTagged(ulong __unnamed000, void* _Where, j.__clr_placement_new_t __unnamed002)
+    {
+        return _Where;
+    }
+
+    /// <summary>
+    /// Follows the HRESULT_FROM_WIN32 rule. A value that is zero or negative as int is returned
+    /// unchanged. A positive Win32 code keeps its low 16 bits under 0x80070000, which is facility 7
+    /// with the failure bit set. Example: 5 becomes 0x80070005.
+    /// </summary>
+    internal static int HRESULT_FROM_WIN32(uint x)
+    {
+        uint h;
+        if ((int)x <= 0)
+        {
+            h = x;
+        }
+        else
+        {
+            h = (x & (uint)ushort.MaxValue) | 2147942400U;
+        }
+        return (int)h;
+    }
+
+    /// <summary>
+    /// -2147024882 is 0x8007000E, E_OUTOFMEMORY, and it is raised as a memory exception. Every
+    /// other value goes to AfxThrowOleException with the code kept.
+    /// </summary>
+    internal static void ThrowIfFailed(int hr)
+    {
+        if (hr == -2147024882)
+        {
+            AfxThrowMemoryException();
+        }
+        AfxThrowOleException(hr);
+    }
+
+    /// <summary>
+    /// Always reports unlocked; no lock state is kept here.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsLocked()
+    {
+        return false;
+    }
+
+    internal static unsafe void ReleaseCriticalSectionNoOp(ATL.CComCriticalSection* h)
+    {
+    }
+
+    /// <summary>
+    /// Returns 0 on success. When hou returns 0, the last error is read before any other call can
+    /// overwrite it. It is then mapped with the same rule as HRESULT_FROM_WIN32.
+    /// </summary>
+    internal static unsafe int InitializeCriticalSectionChecked(ATL.CComCriticalSection* h)
+    {
+        uint n;
+        int o = 0;
+        if (hou((_RTL_CRITICAL_SECTION*)h, 0U, 0U) == 0)
+        {
+            n = GetLastError();
+            uint p;
+            if ((int)n <= 0)
+            {
+                p = n;
+            }
+            else
+            {
+                p = (n & (uint)ushort.MaxValue) | 2147942400U;
+            }
+            o = (int)p;
+        }
+        return o;
+    }
+
+    /// <summary>
+    /// Always returns 0 because DeleteCriticalSection gives no result.
+    /// </summary>
+    internal static unsafe int DeleteCriticalSectionWrapper(ATL.CComCriticalSection* h)
+    {
+        DeleteCriticalSection((_RTL_CRITICAL_SECTION*)h);
+        return 0;
+    }
+
+    /// <summary>
+    /// A null BSTR returns null without allocating. The copy is made by byte length, so embedded
+    /// nulls and an odd byte count survive. The caller owns the new BSTR and must free it.
+    /// </summary>
+    internal static unsafe char* CopyBstr(ATL.CComBSTR* h)
+    {
+        ulong n = *(ulong*)h;
+        if (n == 0UL)
+        {
+            return null;
+        }
+        uint num = SysStringByteLen(n);
+        return SysAllocStringByteLen(*(long*)h, num);
+    }
+
+    /// <summary>
+    /// Only a null BSTR counts as empty; an allocated zero-length BSTR does not.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsBstrEmpty(ATL.CComBSTR* h)
+    {
+        return *(long*)h == 0L;
+    }
+
+    /// <summary>
+    /// VariantCopy clears the destination before copying, so h must already hold an initialized
+    /// VARIANT. The HRESULT is returned unchanged.
+    /// </summary>
+    internal static unsafe int CopyVariant(ATL.CComVariant* h, tagVARIANT* pSrc)
+    {
+        return VariantCopy((tagVARIANT*)h, pSrc);
+    }
+
+    /// <summary>
+    /// Stores the manager in the first pointer-sized field of the nil data.
+    /// </summary>
+    internal static unsafe void SetNilStringManager(ATL.CNilStringData* h, ATL.IAtlStringMgr* pMgr)
+    {
+        *(ATL.IAtlStringMgr**)h = pMgr;
+    }
+
+    [SpecialName]
+    internal static unsafe ATL.CFileTimeSpan* AssignFileTimeSpan(ATL.CFileTimeSpan* h, ATL.CFileTimeSpan* @span)
+    {
+        *(long*)h = *(long*)@span;
+        return h;
+    }
+
+    internal static int _AfxInitManaged()
+    {
+        return 0;
+    }
+
+    [SpecialName]
+    internal static unsafe CDumpContext* AssignDumpContext(CDumpContext* h, CDumpContext* dcSrc)
+    {
+        return h;
+    }
+
+    /// <summary>
+    /// The source is read before it is cleared, so afterwards only n holds the value. Whatever n
+    /// held before is overwritten with no release step here.
+    /// </summary>
+    [SpecialName]
+    internal static unsafe ATL.CHandle* MoveAssignHandle(ATL.CHandle* n, ATL.CHandle* h)
+    {
+        void* ptr = *(void**)h;
+        *(long*)h = 0L;
+        *(void**)n = ptr;
+        return n;
+    }
+
+    internal static unsafe void SetHandle(ATL.CHandle* n, void* h)
+    {
+        *(void**)n = h;
+    }
+
+    /// <summary>
+    /// The slot is cleared and the old value returned, so closing it becomes the caller's job.
+    /// </summary>
+    internal static unsafe void* ReleaseHandle(ATL.CHandle* h)
+    {
+        void* result = *(void**)h;
+        *(long*)h = 0L;
+        return result;
+    }
+
+    internal static unsafe ATL.CAtlReleaseManagedClassFactories* GetReleaseFactories(ATL.CAtlReleaseManagedClassFactories* h)
+    {
+        return h;
+    }
+
+    /// <summary>
+    /// fkq is registered through _atexit_m, so it runs during exit processing rather than at this
+    /// call.
+    /// </summary>
+    internal static unsafe void RegisterExitCleanup()
+    {
+        Module1._atexit_m((delegate*<void>)&fkq);
+    }
+
+    internal static unsafe ATL.IAtlStringMgr* AsStringManager(ATL.CAtlStringMgr* h)
+    {
+        return (ATL.IAtlStringMgr*)h;
+    }
+
+    internal static unsafe ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* InitStringManagerInitializer(ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* h)
+    {
+        Module1.fky();
+        return h;
+    }
+
+    internal static unsafe void* GetStringManagerInitializerPtr(ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* h)
+    {
+        return h;
+    }
+
+    internal static unsafe void InitStaticStringManager()
+    {
+        Module1.fky();
+    }
+
+    internal static unsafe void DestroyExceptionPtr(std.exception_ptr* h)
+    {
+        Module1.__ExceptionPtrDestroy((void*)h);
+    }
+
+    [SpecialName]
+    internal static unsafe std.ForwardedValue* AssignLk(std.ForwardedValue* h, std.ForwardedValue* _0)
+    {
+        return h;
+    }
+
+    internal static unsafe void* AllocateBytes(ulong _Bytes)
+    {
+        return @new(_Bytes);
+    }
+
+    internal static unsafe void ResetContainerBase(std._Container_base0* h)
+    {
+    }
+
+    internal static unsafe void AssignContainerBase(std._Container_base0* h, std._Container_base0* _0)
+    {
+    }
+
+    internal static unsafe void ResetContainerBaseAlloc(std._Container_base0* h, std._Fake_allocator* _0)
+    {
+    }
+
+    internal static unsafe std._Iterator_base12* AssignIteratorBase(std._Iterator_base12* h, std._Iterator_base12* _Right)
+    {
+        *(long*)h = *(long*)_Right;
+        return h;
+    }
+
+    internal static unsafe std._Fake_proxy_ptr_impl* InitFakeProxyPtr(std._Fake_proxy_ptr_impl* h, std._Fake_allocator* _0, std._Container_base0* _1)
+    {
+        return h;
+    }
+
+    internal static unsafe void ResetFakeProxyPtr(std._Fake_proxy_ptr_impl* h)
+    {
+    }
+
+    internal static void _Check_memory_order(uint _Order)
+    {
+    }
+
+    /// <summary>
+    /// The copy shares the source's stop state. An empty token with a null state copies as empty.
+    /// Only a non-null state is passed to hpg with 1 and relaxed ordering.
+    /// </summary>
+    [SpecialName]
+    internal static unsafe std.stop_token* CopyStopToken(std.stop_token* h, std.stop_token* _Other)
+    {
+        std._Stop_state* ptr = *(std._Stop_state**)_Other;
+        *(std._Stop_state**)h = ptr;
+        if (ptr != null)
+        {
+            Module1.hpg((std.rt*)ptr, 1U, std.memory_order.relaxed);
+        }
+        return h;
+    }
+
+    /// <summary>
+    /// Returns the pointer to the larger value; on a tie it returns _Left.
+    /// </summary>
+    internal static unsafe ulong* MaxPointer(ulong* _Left, ulong* _Right)
+    {
+        ulong* result;
+        if (*_Left >= *_Right)
+        {
+            result = _Left;
+        }
+        else
+        {
+            result = _Right;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The count is never copied from the source; assignment leaves the target at zero. The other
+    /// reference-count assignments below follow the same rule.
+    /// </summary>
+    [SpecialName]
+    internal static unsafe ReferenceCount* AssignReferenceCount(ReferenceCount* h, ReferenceCount* _0)
+    {
+        *(int*)h = 0;
+        return h;
+    }
+
+    [SpecialName]
+    internal static unsafe PrivateReferenceCount* AssignPrivateReferenceCount(PrivateReferenceCount* h, PrivateReferenceCount* _0)
+    {
+        *(int*)h = 0;
+        return h;
+    }
+
+    internal static unsafe ReferenceCount* ResetReferenceCount(ReferenceCount* h)
+    {
+        *(int*)h = 0;
+        return h;
+    }
+
+    [SpecialName]
+    internal static unsafe ThreadSafeReferenceCount* AssignThreadSafeReferenceCount(ThreadSafeReferenceCount* h, ThreadSafeReferenceCount* _0)
+    {
+        *(int*)h = 0;
+        return h;
+    }
+
+    internal static unsafe ReferenceableClass.ProxyHolder* ResetProxyHolder(ReferenceableClass.ProxyHolder* h)
+    {
+        *(long*)h = 0L;
+        return h;
+    }
+
+    internal static unsafe void SetProxyObject(ProxyObject* h, ca __unnamed000, ReferenceableClass* ptr)
+    {
+        *(ReferenceableClass**)h = ptr;
+    }
+
+    internal static unsafe void ResetFieldLocation(FieldLocation* h)
+    {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsFieldLocationValid(FieldLocation* h)
+    {
+        return true;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsFieldLocationEmpty(FieldLocation* h)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// This failure, CentralModelException and ServerModelCorruptedException all report the general
+    /// InvalidOperationException code rather than a server-specific one.
+    /// </summary>
+    internal static unsafe Err RevitServerNativeErrorCode(RevitServerNativeException* h)
+    {
+        return Err.InvalidOperationException;
+    }
+
+    /// <summary>
+    /// Every Rethrow method hands the object to hpj typed as ApplicationException*, whatever its
+    /// own type.
+    /// </summary>
+    internal static unsafe void RethrowRevitServerNative(RevitServerNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err RevitServerCommunicationErrorCode(RevitServerCommunicationNativeException* h)
+    {
+        return Err.RevitServerCommunicationException;
+    }
+
+    internal static unsafe void RethrowRevitServerCommunication(RevitServerCommunicationNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowRevitServerInternal(RevitServerInternalNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err RevitServerLowDiskSpaceErrorCode(RevitServerLowDiskSpaceNativeException* h)
+    {
+        return Err.RevitServerLowDiskSpaceException;
+    }
+
+    internal static unsafe void RethrowRevitServerLowDiskSpace(RevitServerLowDiskSpaceNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err RevitServerUnauthorizedErrorCode(RevitServerUnauthorizedNativeException* h)
+    {
+        return Err.RevitServerUnauthorizedNativeException;
+    }
+
+    internal static unsafe void RethrowRevitServerUnauthorized(RevitServerUnauthorizedNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err RevitServerUnauthenticatedErrorCode(RevitServerUnauthenticatedUserNativeException* h)
+    {
+        return Err.RevitServerCommunicationUnauthenticatedUserException;
+    }
+
+    internal static unsafe void RethrowRevitServerUnauthenticated(RevitServerUnauthenticatedUserNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err RevitServerCollaborationErrorCode(RevitServerCollaborationNotAvailableNativeException* h)
+    {
+        return Err.RevitServerCollaborationNotAvailableException;
+    }
+
+    internal static unsafe void RethrowRevitServerCollaboration(RevitServerCollaborationNotAvailableNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err RevitServerModelExistsErrorCode(RevitServerModelAlreadyExistsNativeException* h)
+    {
+        return Err.RevitServerModelAlreadyExistsException;
+    }
+
+    internal static unsafe void RethrowRevitServerModelExists(RevitServerModelAlreadyExistsNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err RevitServerModelNameErrorCode(RevitServerModelNameBreaksConventionNativeException* h)
+    {
+        return Err.RevitServerModelNameBreaksConventionException;
+    }
+
+    internal static unsafe void RethrowRevitServerModelName(RevitServerModelNameBreaksConventionNativeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralModelErrorCode(CentralModelException* h)
+    {
+        return Err.InvalidOperationException;
+    }
+
+    internal static unsafe void RethrowCentralModel(CentralModelException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err ServerModelCorruptedErrorCode(ServerModelCorruptedException* h)
+    {
+        return Err.InvalidOperationException;
+    }
+
+    internal static unsafe void RethrowServerModelCorrupted(ServerModelCorruptedException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralFileCommunicationErrorCode(CentralFileCommunicationException* h)
+    {
+        return Err.RevitServerModelCommunicationException;
+    }
+
+    internal static unsafe void RethrowCentralFileCommunication(CentralFileCommunicationException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralModelAccessDeniedErrorCode(CentralModelAccessDeniedException* h)
+    {
+        return Err.RevitServerModelAccessDeniedException;
+    }
+
+    internal static unsafe void RethrowCentralModelAccessDenied(CentralModelAccessDeniedException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralModelContentionErrorCode(CentralModelContentionException* h)
+    {
+        return Err.RevitServerModelContentionException;
+    }
+
+    internal static unsafe void RethrowCentralModelIncompatibleRollback(CentralModelIncompatibleRollbackException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowCentralModelIncompatible(CentralModelIncompatibleException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowCentralModelIncompatibleRelinquish(CentralModelIncompatibleRelinquishException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowCentralModelVersionArchived(CentralModelVersionArchivedException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowCentralModelVersionArchivedOnCheckoutElements(CentralModelVersionArchivedOnCheckoutElementsException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowCentralModelVersionArchivedOnCheckoutWorksets(CentralModelVersionArchivedOnCheckoutWorksetsException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CheckoutElementsRequestTooLargeErrorCode(CheckoutElementsRequestTooLargeException* h)
+    {
+        return Err.RevitServerCheckoutElementsRequestOversizedException;
+    }
+
+    internal static unsafe void RethrowCheckoutElementsRequestTooLarge(CheckoutElementsRequestTooLargeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowCentralModelIncompatibleStcWithoutSave(CentralModelIncompatibleSTCWithoutSaveException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralModelIncompatibleOverwrittenErrorCode(CentralModelIncompatibleOverwrittenException* h)
+    {
+        return Err.RevitServerModelCollaborationOverwrittenException;
+    }
+
+    internal static unsafe void RethrowCentralModelIncompatibleOverwritten(CentralModelIncompatibleOverwrittenException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowCentralModelIncompatibleMerge(CentralModelIncompatibleMergeException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralModelIsOldVersionErrorCode(CentralModelIsOldVersionException* h)
+    {
+        return Err.RevitServerModelIsOldException;
+    }
+
+    internal static unsafe void RethrowCentralModelIsOldVersion(CentralModelIsOldVersionException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralModelMissingErrorCode(CentralModelMissingException* h)
+    {
+        return Err.RevitServerModelMissingException;
+    }
+
+    internal static unsafe void RethrowCentralModelMissing(CentralModelMissingException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe void RethrowOutdatedDirectlyOpenedCentral(OutdatedDirectlyOpenedCentralException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    internal static unsafe Err CentralModelHasNewVersionErrorCode(CentralModelHasNewVersionException* h)
+    {
+        return Err.RevitServerModelHasNewVersionException;
+    }
+
+    internal static unsafe void RethrowCentralModelHasNewVersion(CentralModelHasNewVersionException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    /// <summary>
+    /// This shares its code with RevitServerModelAlreadyExistsErrorCode, so the two failures cannot
+    /// be told apart by code.
+    /// </summary>
+    internal static unsafe Err CentralModelAlreadyExistsErrorCode(CentralModelAlreadyExistsException* h)
+    {
+        return Err.RevitServerModelAlreadyExistsException;
+    }
+
+    internal static unsafe void RethrowCentralModelAlreadyExists(CentralModelAlreadyExistsException* h)
+    {
+        Module1.hpj((ApplicationException*)h);
+    }
+
+    [SpecialName]
+    internal static unsafe nw* AssignNw(nw* h, nw* _0)
+    {
+        return h;
+    }
+
+    /// <summary>
+    /// Rounds n up to the next multiple of nAlign, which must be a power of two for the mask to
+    /// hold. Examples: 13 with alignment 8 gives 16, and 16 stays 16. A value of n close to
+    /// int.MaxValue overflows in the addition.
+    /// </summary>
+    internal static int AlignSize(int n, uint nAlign)
+    {
+        return n + (int)nAlign - 1 & ~((int)nAlign - 1);
+    }
+
+    /// <summary>
+    /// The source slot is nulled so only h holds the pointer. The earlier content of h is
+    /// overwritten, not released.
+    /// </summary>
+    internal static unsafe std.pg* MoveAssignOnDetachedField(std.pg* h, std.np* _Right)
+    {
+        OnDetachedField.OnDetachedFieldConcept* ptr = *(OnDetachedField.OnDetachedFieldConcept**)_Right;
+        *(long*)_Right = 0L;
+        *(OnDetachedField.OnDetachedFieldConcept**)h = ptr;
+        return h;
+    }
+
+    internal static unsafe std.np* ResetNp(std.np* h, void* _0)
+    {
+        *(long*)h = 0L;
+        return h;
+    }
+
+    internal static unsafe void ReleasePi(ATL.PiHolder* h)
+    {
+        Module1.fwn(h);
+    }
+
+    internal static unsafe ulong GetAlignmentSixteen(nv* h)
+    {
+        return 16UL;
+    }
+
+    internal static unsafe ulong GetAlignmentEight(nv* h)
+    {
+        return 8UL;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasValue(std.pg* h)
+    {
+        byte ptr;
+        if (*(long*)h == 0L)
+        {
+            ptr = 0;
+        }
+        else
+        {
+            ptr = 1;
+        }
+        byte b = ptr;
+        return b != 0;
+    }
+
+    internal static unsafe OnDetachedField.OnDetachedFieldConcept* GetPointer(std.pg* h)
+    {
+        return *(OnDetachedField.OnDetachedFieldConcept**)h;
+    }
+
+    internal static unsafe void ResetSj(std.sj* h)
+    {
+    }
+
+    internal static unsafe void ResetSk(std.sk* h)
+    {
+    }
+
+    internal static unsafe void ResetSl(std.sl* h)
+    {
+    }
+
+    internal static unsafe void ResetQy(std.qy* h)
+    {
+    }
+
+    /// <summary>
+    /// Returns the pointer to the smaller value; on a tie it returns _Left.
+    /// </summary>
+    internal static unsafe ulong* MaxUlongPointer(ulong* _Left, ulong* _Right)
+    {
+        ulong* result;
+        if (*_Right >= *_Left)
+        {
+            result = _Left;
+        }
+        else
+        {
+            result = _Right;
+        }
+        return result;
+    }
+
+    internal static unsafe std.uv* IdentityUv(std.uv* _Arg)
+    {
+        return _Arg;
+    }
+
+    /// <summary>
+    /// _Val1 is ignored; only the pointer read from _ is stored.
+    /// </summary>
+    internal static unsafe std.uw* ConstructPairOneThen(std.uw* h, std._One_then_variadic_args_t __unnamed000, std.uv* _Val1, OnDetachedField.OnDetachedFieldConcept** _)
+    {
+        *(long*)h = *(long*)_;
+        return h;
+    }
+
+    /// <summary>
+    /// Starts the pair holding a null pointer.
+    /// </summary>
+    internal static unsafe std.ux* ConstructZeroThen(std.ux* h, std._Zero_then_variadic_args_t _0)
+    {
+        *(long*)h = 0L;
+        return h;
+    }
+
+    internal static unsafe sbyte* IdentitySbytePtr(sbyte* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe int* ToIntPtr(std.vj* _Source)
+    {
+        return (int*)_Source;
+    }
+
+    internal static unsafe std.uj* IdentityUj(std.uj* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.op* IdentityOp(std.op* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.uu* CastUwToUu(std.uw* h)
+    {
+        return (std.uu*)h;
+    }
+
+    internal static unsafe std.uv* CastUxToUv(std.ux* h)
+    {
+        return (std.uv*)h;
+    }
+
+    /// <summary>
+    /// The pointer passes to the caller and the slot is left null.
+    /// </summary>
+    internal static unsafe OnDetachedField.OnDetachedFieldConcept* ExtractOnDetachedField(std.np* h)
+    {
+        OnDetachedField.OnDetachedFieldConcept* result = *(OnDetachedField.OnDetachedFieldConcept**)h;
+        *(long*)h = 0L;
+        return result;
+    }
+
+    internal static unsafe std.uv* CastNpToUv(std.np* h)
+    {
+        return (std.uv*)h;
+    }
+
+    internal static unsafe void ResetSkBxty(std.sk._Bxty* h)
+    {
+    }
+
+    internal static unsafe void ResetQyBxty(std.qy._Bxty* h)
+    {
+    }
+
+    internal static unsafe std.op* AssignOp(std.op* h, std.op* _Al)
+    {
+        return h;
+    }
+
+    internal static unsafe std.uj* CastLlToUj(std.ll* h)
+    {
+        return (std.uj*)h;
+    }
+
+    internal static unsafe std.op* CastBtToOp(std.bt* h)
+    {
+        return (std.op*)h;
+    }
+
+    internal static unsafe std.op* CastBtToOpAlt(std.bt* h)
+    {
+        return (std.op*)h;
+    }
+
+    internal static unsafe ulong GetMaxBt(std.bt* h)
+    {
+        return 9223372036854775807UL;
+    }
+
+    [SpecialName]
+    internal static unsafe std.op* AssignOpCopy(std.op* h, std.op* _0)
+    {
+        return h;
+    }
+
+    [SpecialName]
+    internal static unsafe std.va* AssignVa(std.va* h, std.va* _0)
+    {
+        return h;
+    }
+
+    [SpecialName]
+    internal static unsafe std.vd* AssignVd(std.vd* h, std.vd* _0)
+    {
+        return h;
+    }
+
+    [SpecialName]
+    internal static unsafe std.vf* AssignVf(std.vf* h, std.vf* _0)
+    {
+        return h;
+    }
+
+    [SpecialName]
+    internal static unsafe std.uj* AssignUj(std.uj* h, std.uj* _0)
+    {
+        return h;
+    }
+
+    internal static unsafe std.uu* AssignUuFromUv(std.uu* h, std.uv* _0)
+    {
+        return h;
+    }
+
+    /// <summary>
+    /// This uses the same terminator step as AllocateCharBuffer, counted in bytes. Example:
+    /// capacity 15 allocates 16 bytes, and *_Capacity is 15 again on return.
+    /// </summary>
+    internal static unsafe sbyte* AllocateSbyteBuffer(std.op* _Al, ulong* _Capacity)
+    {
+        *(long*)_Capacity = *(long*)_Capacity + 1;
+        void* ptr = Module1.AllocateBytes2(*(ulong*)_Capacity);
+        *(long*)_Capacity = *(long*)_Capacity - 1;
+        return (sbyte*)ptr;
+    }
+
+    internal static unsafe void AssignSbytePtr(sbyte** _Obj, sbyte** h)
+    {
+        *(long*)_Obj = *(long*)h;
+    }
+
+    internal static unsafe OnDetachedField.OnDetachedFieldConcept** IdentityOnDetachedPtr(OnDetachedField.OnDetachedFieldConcept** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.uj* IdentityUjArg(std.uj* _Arg)
+    {
+        return _Arg;
+    }
+
+    /// <summary>
+    /// The capacity is raised by one for the terminator only while the size is worked out, then
+    /// restored, so the caller's capacity still excludes it. A count above long.MaxValue is handed
+    /// to fmg before the doubling, so the byte count cannot wrap. Example: capacity 7 becomes 8
+    /// chars, which is 16 bytes.
+    /// </summary>
+    internal static unsafe char* AllocateCharBuffer(std.uj* _Al, ulong* _Capacity)
+    {
+        *(long*)_Capacity = *(long*)_Capacity + 1;
+        ulong ptr = *(ulong*)_Capacity;
+        if (ptr > 9223372036854775807UL)
+        {
+            Module1.fmg();
+        }
+        void* ptr2 = Module1.AllocateBytes2(ptr * 2UL);
+        *(long*)_Capacity = *(long*)_Capacity - 1;
+        return (char*)ptr2;
+    }
+
+    internal static unsafe void AssignCharPtr(char** _Obj, char** h)
+    {
+        *(long*)_Obj = *(long*)h;
+    }
+
+    internal static unsafe char* IdentityCharPtr(char* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe std.op* IdentityOpArg(std.op* _Arg)
+    {
+        return _Arg;
+    }
+
+    /// <summary>
+    /// Returns the previous pointer, which the caller then holds; the slot now holds newVal.
+    /// </summary>
+    internal static unsafe OnDetachedField.OnDetachedFieldConcept* ExchangeOnDetached(OnDetachedField.OnDetachedFieldConcept** _Val, void** newVal)
+    {
+        OnDetachedField.OnDetachedFieldConcept* ptr = *_Val;
+        *(long*)_Val = *(long*)newVal;
+        return ptr;
+    }
+
+    internal static long GetLongMax()
+    {
+        return 9223372036854775807L;
+    }
+
+    internal static unsafe std.sk* IdentitySk(std.sk* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void AssignCharPointer(char** _Obj, char** h)
+    {
+        *(long*)_Obj = *(long*)h;
+    }
+
+    internal static unsafe std.qy* IdentityQy(std.qy* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void AssignSbytePointer(sbyte** _Obj, sbyte** h)
+    {
+        *(long*)_Obj = *(long*)h;
+    }
+
+    internal static unsafe std.uj* CastSjToUj(std.sj* h)
+    {
+        return (std.uj*)h;
+    }
+
+    internal static unsafe void ResetSkBxtyPtr(std.sk._Bxty* h)
+    {
+    }
+
+    internal static unsafe void ResetSkPtr(std.sk* h)
+    {
+    }
+
+    internal static unsafe std.uj* AssignUjAlloc(std.uj* h, std.uj* _0)
+    {
+        return h;
+    }
+
+    internal static unsafe std.op* CastSlToOp(std.sl* h)
+    {
+        return (std.op*)h;
+    }
+
+    internal static unsafe std.op* CastSlToOpAlt(std.sl* h)
+    {
+        return (std.op*)h;
+    }
+
+    internal static unsafe void ResetQyBxtyPtr(std.qy._Bxty* h)
+    {
+    }
+
+    internal static unsafe void ResetQyPtr(std.qy* h)
+    {
+    }
+
+    internal static unsafe ulong GetMaxOp(std.op* _0)
+    {
+        return 18446744073709551615UL;
+    }
+
+    internal static unsafe std.uj* CastLlToUjAlt(std.ll* h)
+    {
+        return (std.uj*)h;
+    }
+
+    internal static unsafe void AssignLl(std.ll* h, std.ll* _Right)
+    {
+    }
+
+    /// <summary>
+    /// One less than long.MaxValue, unlike the other limits here.
+    /// </summary>
+    internal static unsafe ulong GetMaxLl(std.ll* h)
+    {
+        return 9223372036854775806UL;
+    }
+
+    /// <summary>
+    /// The freed size must equal what AllocateCharBuffer requested, (capacity + 1) * 2. For
+    /// capacity 7 that is 16 bytes.
+    /// </summary>
+    internal static unsafe void DeallocateChars(std.uj* _Al, char* _Old_ptr, ulong _Capacity)
+    {
+        void* ptr = _Old_ptr;
+        ulong num = (_Capacity + 1) * 2UL;
+        Module1.gal(ptr, num);
+    }
+
+    internal static unsafe void AssignBt(std.bt* h, std.bt* _Right)
+    {
+    }
+
+    /// <summary>
+    /// Frees capacity + 1 bytes, matching AllocateSbyteBuffer.
+    /// </summary>
+    internal static unsafe void DeallocateSbytes(std.op* _Al, sbyte* _Old_ptr, ulong _Capacity)
+    {
+        void* ptr = _Old_ptr;
+        ulong count = _Capacity + 1;
+        Module1.gal(ptr, count);
+    }
+
+    internal static unsafe void CopySbyte(sbyte* _Left, sbyte* _Right)
+    {
+        *(sbyte*)_Left = *(sbyte*)_Right;
+    }
+
+    internal static unsafe void CopyChar(char* _Left, char* _Right)
+    {
+        *(ushort*)_Left = *(ushort*)_Right;
+    }
+
+    internal static unsafe sbyte** IdentitySbytePtrPtr(sbyte** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe sbyte* AllocateSbyteCount(std.op* _Al, ulong* _Count)
+    {
+        return (sbyte*)Module1.AllocateBytes2(*(ulong*)_Count);
+    }
+
+    internal static unsafe sbyte** IdentitySbytePtrPtrVal(sbyte** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe sbyte** IdentitySbytePtrPtrArg(sbyte** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe sbyte** AssignSbytePtrPtr(sbyte** _Location, sbyte** h)
+    {
+        *(long*)_Location = *(long*)h;
+        return _Location;
+    }
+
+    /// <summary>
+    /// Same guard as AllocateChars. No terminator slot is added, so _Count must already include one
+    /// if it is needed.
+    /// </summary>
+    internal static unsafe char* AllocateCharCount(std.uj* _Al, ulong* _Count)
+    {
+        ulong ptr = *(ulong*)_Count;
+        if (ptr > 9223372036854775807UL)
+        {
+            Module1.fmg();
+        }
+        return (char*)Module1.AllocateBytes2(ptr * 2UL);
+    }
+
+    internal static unsafe char** IdentityCharPtrPtr(char** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe char** IdentityCharPtrPtrArg(char** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe char** AssignCharPtrPtr(char** _Location, char** h)
+    {
+        *(long*)_Location = *(long*)h;
+        return _Location;
+    }
+
+    internal static unsafe char** IdentityCharPtrPtrArg2(char** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe char** AssignCharPtrPtr2(char** _Location, char** h)
+    {
+        *(long*)_Location = *(long*)h;
+        return _Location;
+    }
+
+    internal static unsafe sbyte** AssignSbytePtrPtr2(sbyte** _Location, sbyte** h)
+    {
+        *(long*)_Location = *(long*)h;
+        return _Location;
+    }
+
+    internal static unsafe void ResetCharPtrPtr(char** _Obj)
+    {
+    }
+
+    internal static unsafe void ResetSbytePtrPtr(sbyte** _Obj)
+    {
+    }
+
+    internal static unsafe std.uj* CastSjToUjAlt(std.sj* h)
+    {
+        return (std.uj*)h;
+    }
+
+    /// <summary>
+    /// This limit keeps count * 2 within ulong: long.MaxValue * 2 is 0xFFFFFFFFFFFFFFFE.
+    /// </summary>
+    internal static unsafe ulong GetMaxUj(std.uj* _0)
+    {
+        return 9223372036854775807UL;
+    }
+
+    internal static unsafe void CopySbyte2(sbyte* _Left, sbyte* _Right)
+    {
+        *(sbyte*)_Left = *(sbyte*)_Right;
+    }
+
+    internal static unsafe void CopyChar2(char* _Left, char* _Right)
+    {
+        *(ushort*)_Left = *(ushort*)_Right;
+    }
+
+    /// <summary>
+    /// Unlike DeallocateChars, no terminator is added here. _Count is the exact number of chars,
+    /// freed as _Count * 2 bytes, matching AllocateChars or AllocateCharCount.
+    /// </summary>
+    internal static unsafe void DeallocateChars2(std.uj* h, char* _Ptr, ulong _Count)
+    {
+        void* ptr = _Ptr;
+        ulong num = _Count * 2UL;
+        Module1.gal(ptr, num);
+    }
+
+    /// <summary>
+    /// Frees exactly _Count bytes with no terminator, matching AllocateSbytes or
+    /// AllocateSbyteCount.
+    /// </summary>
+    internal static unsafe void DeallocateSbytes2(std.op* h, sbyte* _Ptr, ulong _Count)
+    {
+        void* ptr = _Ptr;
+        ulong count = _Count;
+        Module1.gal(ptr, count);
+    }
+
+    internal static unsafe void* AllocateBytes2(ulong _Bytes)
+    {
+        if (_Bytes == 0UL)
+        {
+            return null;
+        }
+        if (_Bytes >= 4096UL)
+        {
+            return Module1.gay(_Bytes);
+        }
+        return Module1.@new(_Bytes);
+    }
+
+    internal static unsafe char* AllocateChars(std.uj* h, ulong _Count)
+    {
+        if (_Count > 9223372036854775807UL)
+        {
+            Module1.fmg();
+        }
+        return (char*)Module1.AllocateBytes2(_Count * 2UL);
+    }
+
+    internal static unsafe sbyte* AllocateSbytes(std.op* h, ulong _Count)
+    {
+        return (sbyte*)Module1.AllocateBytes2(_Count);
+    }
+
+    /// <summary>
+    /// Counts above long.MaxValue are handed to fmg before the doubling, the same guard as
+    /// AllocateChars and AllocateCharCount.
+    /// </summary>
+    internal static ulong GetMaxCharBytes(ulong _Count)
+    {
+        if (_Count > 9223372036854775807UL)
+        {
+            Module1.fmg();
+        }
+        return _Count * 2UL;
+    }
+
+    internal static ulong IdentityUlong(ulong _Count)
+    {
+        return _Count;
+    }
+
+    /// <summary>
+    /// new string(char*) copies up to the first null char. The managed string therefore does not
+    /// depend on the native buffer afterwards.
+    /// </summary>
+    internal unsafe static void ConvertAStringToManaged(AString* nativeObj, ref string managedObj)
+    {
+        managedObj = new string(Module1.iiq(nativeObj));
+    }
+
+    /// <summary>
+    /// The ElementId is dereferenced and passed by value, so the proxy gets its own copy.
+    /// </summary>
+    internal unsafe static void ConvertElementIdToManaged(ElementId* nativeObj, ref Autodesk.Revit.Proxy.DB.ElementIdProxy managedObj)
+    {
+        managedObj = new Autodesk.Revit.Proxy.DB.ElementIdProxy(*nativeObj);
+    }
+
+    /// <summary>
+    /// The section is stored in the block before it is entered, so LeaveCriticalBlock releases the
+    /// same section. Each call must be matched by one LeaveCriticalBlock on the same block from the
+    /// same thread. A Win32 critical section lets the owning thread enter it again.
+    /// </summary>
+    internal unsafe static DiscardedObjectsHospice.CriticalBlock* EnterCriticalBlock(DiscardedObjectsHospice.CriticalBlock* h, _RTL_CRITICAL_SECTION* cs)
+    {
+        *(_RTL_CRITICAL_SECTION**)h = cs;
+        EnterCriticalSection(cs);
+        return h;
+    }
+
+    internal unsafe static void LeaveCriticalBlock(DiscardedObjectsHospice.CriticalBlock* h)
+    {
+        LeaveCriticalSection(*(_RTL_CRITICAL_SECTION**)h);
+    }
+
+    internal unsafe static void ResetVoid(void* _0)
+    {
+    }
+
+    internal unsafe static long GetInt64Value(Int64Wrapper* h)
+    {
+        return *(long*)h;
+    }
+
+    /// <summary>
+    /// hpu runs first in every case. Bit 1 of flags then frees the memory too: through a sized
+    /// delete of 120 bytes when bit 4 is set, otherwise through hpq. With bit 1 clear only hpu runs
+    /// and the memory stays with the caller. Once freed, the returned pointer must not be
+    /// dereferenced.
+    /// </summary>
+    internal unsafe static void* DeleteBalusterInfo(BalusterInfo* h, uint @flags)
+    {
+        hpu(h);
+        if ((@flags & 1) != 0)
+        {
+            if ((@flags & 4) == 0)
+            {
+                hpq((void*)h);
+            }
+            else
+            {
+                delete((void*)h, (ulong)120);
+            }
+        }
+        return (void*)h;
+    }
+
+    /// <summary>
+    /// A null native object maps to a null proxy, not to a wrapper around null. The flag passed
+    /// here is false, while the Creator methods below pass their owned argument through.
+    /// </summary>
+    internal unsafe static void ConvertBalusterInfoToManaged(BalusterInfo* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.BalusterInfoProxy managedObj)
+    {
+        if (nativeObj == null)
+        {
+            managedObj = null;
+        }
+        else
+        {
+            managedObj = new Autodesk.Revit.Proxy.DB.Architecture.BalusterInfoProxy(nativeObj, false);
+        }
+    }
+
+    /// <summary>
+    /// Same flag scheme as DeleteBalusterInfo, with a 72-byte sized delete.
+    /// </summary>
+    internal unsafe static void* DeleteBalusterPattern(BalusterPattern* h, uint @flags)
+    {
+        hqb(h);
+        if ((@flags & 1) != 0)
+        {
+            if ((@flags & 4) == 0)
+            {
+                hpv((void*)h);
+            }
+            else
+            {
+                delete((void*)h, (ulong)72);
+            }
+        }
+        return (void*)h;
+    }
+
+    internal unsafe static void ConvertBalusterPatternToManaged(BalusterPattern* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.BalusterPatternProxy managedObj)
+    {
+        if (nativeObj == null)
+        {
+            managedObj = null;
+        }
+        else
+        {
+            managedObj = new Autodesk.Revit.Proxy.DB.Architecture.BalusterPatternProxy(nativeObj, false);
+        }
+    }
+
+    /// <summary>
+    /// Same flag scheme as DeleteBalusterInfo, with a 64-byte sized delete.
+    /// </summary>
+    internal unsafe static void* DeletePostPattern(PostPattern* h, uint @flags)
+    {
+        hqi(h);
+        if ((@flags & 1) != 0)
+        {
+            if ((@flags & 4) == 0)
+            {
+                hqc((void*)h);
+            }
+            else
+            {
+                delete((void*)h, (ulong)64);
+            }
+        }
+        return (void*)h;
+    }
+
+    internal unsafe static void ConvertPostPatternToManaged(PostPattern* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.PostPatternProxy managedObj)
+    {
+        if (nativeObj == null)
+        {
+            managedObj = null;
+        }
+        else
+        {
+            managedObj = new Autodesk.Revit.Proxy.DB.Architecture.PostPatternProxy(nativeObj, false);
+        }
+    }
+
+    /// <summary>
+    /// Same flag scheme as DeleteBalusterInfo, with a 40-byte sized delete.
+    /// </summary>
+    internal unsafe static void* DeleteBalusterPlacement(BalusterPlacement* h, uint @flags)
+    {
+        hqm(h);
+        if ((@flags & 1) != 0)
+        {
+            if ((@flags & 4) == 0)
+            {
+                hqj((void*)h);
+            }
+            else
+            {
+                delete((void*)h, (ulong)40);
+            }
+        }
+        return (void*)h;
+    }
+
+    internal unsafe static void ConvertBalusterPlacementToManaged(BalusterPlacement* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.BalusterPlacementProxy managedObj)
+    {
+        if (nativeObj == null)
+        {
+            managedObj = null;
+        }
+        else
+        {
+            managedObj = new Autodesk.Revit.Proxy.DB.Architecture.BalusterPlacementProxy(nativeObj, false);
+        }
+    }
+
+    internal unsafe static EoaType* SetEoaType(EoaType* h, int type)
+    {
+        *(int*)h = type;
+        return h;
+    }
+
+    internal unsafe static alt* ResetAlt(alt* h)
+    {
+        *(long*)h = 0L;
+        return h;
+    }
+
+    /// <summary>
+    /// Same flag scheme as DeleteBalusterInfo, with a 72-byte sized delete.
+    /// </summary>
+    internal unsafe static void* DeleteNonContinuousRailInfo(NonContinuousRailInfo* h, uint @flags)
+    {
+        hqu(h);
+        if ((@flags & 1) != 0)
+        {
+            if ((@flags & 4) == 0)
+            {
+                hqr((void*)h);
+            }
+            else
+            {
+                delete((void*)h, (ulong)72);
+            }
+        }
+        return (void*)h;
+    }
+
+    /// <summary>
+    /// Same flag scheme as DeleteBalusterInfo, with a 40-byte sized delete.
+    /// </summary>
+    internal unsafe static void* DeleteNonContinuousRailStructure(NonContinuousRailStructure* h, uint @flags)
+    {
+        hqw(h);
+        if ((@flags & 1) != 0)
+        {
+            if ((@flags & 4) == 0)
+            {
+                hqv((void*)h);
+            }
+            else
+            {
+                delete((void*)h, (ulong)40);
+            }
+        }
+        return (void*)h;
+    }
+
+    /// <summary>
+    /// owned reaches the proxy unchanged.
+    /// </summary>
+    internal unsafe static object RailingTypeProxy_BaseRailingAttr_Creator(BaseRailingAttr* pNativeObj, [MarshalAs(UnmanagedType.U1)] bool owned)
+    {
+        return new Autodesk.Revit.Proxy.DB.Architecture.RailingTypeProxy(pNativeObj, owned);
+    }
+
+    /// <summary>
+    /// Releases the GC handle held in the slot. Assignment below goes through AssignGCHandle rather
+    /// than copying the raw slot.
+    /// </summary>
+    internal unsafe static void ReleaseAmq(APIUnmanagedBoxes.NativeTypeBoxHandle* h)
+    {
+        FreeGCHandle((NativeGCHandleSlot*)h);
+    }
+
+    internal unsafe static APIUnmanagedBoxes.NativeTypeBoxHandle* AssignAmq(APIUnmanagedBoxes.NativeTypeBoxHandle* h, APIUnmanagedBoxes.NativeTypeBoxHandle* _0)
+    {
+        AssignGCHandle((NativeGCHandleSlot*)h, (NativeGCHandleSlot*)_0);
+        return h;
+    }
+
+    internal unsafe static object RailingProxy_BaseRailing_Creator(BaseRailing* pNativeObj, [MarshalAs(UnmanagedType.U1)] bool owned)
+    {
+        return new Autodesk.Revit.Proxy.DB.Architecture.RailingProxy(pNativeObj, owned);
+    }
+}
