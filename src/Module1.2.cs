@@ -214,7 +214,7 @@ internal partial class Module1
 
     internal static unsafe void ConvertStairsComponentConnectionFromNative(StairsLogicJoin* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.StairsComponentConnectionProxy managedObj)
     {
-        MarshalStairsComponentConnectionToManaged(nativeObj, ref managedObj);
+        MarshalStairsComponentConnectionFromNative(nativeObj, ref managedObj, default);
     }
 
     /// <summary>
@@ -361,7 +361,7 @@ internal partial class Module1
 
     internal static unsafe void ConvertElementIdToNative(ref Autodesk.Revit.Proxy.DB.ElementIdProxy managedObj, ElementId* nativeObj, Autodesk.Revit.Proxy.ManagedProxyToNativeParameter convParam)
     {
-        MarshalElementIdToNative(managedObj, nativeObj, convParam);
+        MarshalElementIdToNative(managedObj, nativeObj, convParam, default);
     }
 
     /// <summary>
@@ -369,12 +369,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ConvertStringFromNative(AString* nativeObj, ref string managedObj)
     {
-        managedObj = new string(GetAStringChars(nativeObj));
+        managedObj = new string(iiq(nativeObj));
     }
 
     internal static unsafe void ConvertStringToNative(ref string managedObj, AString* nativeObj, Autodesk.Revit.Proxy.ManagedProxyToNativeParameter convParam)
     {
-        MarshalStringToNative(managedObj, nativeObj, convParam);
+        MarshalStringToNative(managedObj, nativeObj, convParam, default);
     }
 
     internal static unsafe void ConvertDoubleFromNative(double* nativeObj, ref double managedObj)
@@ -613,7 +613,7 @@ internal partial class Module1
 
     internal static unsafe void ConvertMultistoryStairsFromNative(MultistoryStairs* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.MultistoryStairsProxy managedObj)
     {
-        MarshalMultistoryStairsToManaged(nativeObj, ref managedObj);
+        MarshalMultistoryStairsFromNative(nativeObj, ref managedObj, default);
     }
 
     internal static unsafe void ConvertElementIdSetToNative(ref System.Collections.Generic.ISet<Autodesk.Revit.Proxy.DB.ElementIdProxy> managedObj, crs_impl.NativeElementIdSet* nativeObj, Autodesk.Revit.Proxy.ManagedProxyToNativeParameter convParam)
@@ -630,7 +630,7 @@ internal partial class Module1
 
     internal static unsafe void ConvertStairsFromNative(StairsElement* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.StairsProxy managedObj)
     {
-        MarshalStairsToManaged(nativeObj, ref managedObj);
+        MarshalStairsElementFromNative(nativeObj, ref managedObj, default);
     }
 
     internal static unsafe bool IsNullAnkHandle(NativePickHandle* x, void* unused)
@@ -640,7 +640,7 @@ internal partial class Module1
 
     internal static unsafe void ConvertLinkElementIdFromNative(HostOrLinkElementId* nativeObj, ref Autodesk.Revit.Proxy.DB.LinkElementIdProxy managedObj)
     {
-        MarshalLinkElementIdToManaged(nativeObj, ref managedObj);
+        MarshalLinkElementIdFromNative(nativeObj, ref managedObj, default);
     }
 
     internal static unsafe void ConvertNumberSystemDisplayRuleFromNative(NumberSystemDisplayRule.Enum* nativeObj, ref Autodesk.Revit.Proxy.DB.NumberSystemDisplayRuleProxy managedObj)
@@ -682,7 +682,7 @@ internal partial class Module1
         if (*(long*)nativeObj == 0L)
             managedObj = null;
         else
-            MarshalReferenceToManaged(nativeObj, ref managedObj);
+            MarshalReferenceFromNativeUnchecked(nativeObj, ref managedObj, default);
     }
 
     internal static unsafe void ConvertReferenceRefToNative(ref Autodesk.Revit.Proxy.DB.ReferenceProxy managedObj, Pick** nativeObj, Autodesk.Revit.Proxy.ManagedProxyToNativeParameter convParam)

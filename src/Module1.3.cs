@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
+using Autodesk.Revit.Proxy;
 using Autodesk.Revit.Proxy.DB;
 using Autodesk.Revit.Proxy.DB.Architecture;
 
@@ -22,14 +23,14 @@ internal partial class Module1
 		HostOrLinkElementId* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		ConvertLinkElementIdToNative(managedObj, nativeObj, convParam);
+		MarshalLinkElementIdToNative(managedObj, nativeObj, convParam, default);
 	}
 
 	internal static unsafe void MarshalNumberSystemToManaged(
 		NumberSystem* nativeObj,
 		ref NumberSystemProxy managedObj)
 	{
-		ConvertNumberSystemFromNative(nativeObj, ref managedObj);
+		MarshalNumberSystemFromNative(nativeObj, ref managedObj, default);
 	}
 
 	internal static unsafe void MarshalStairsNumberSystemReferenceOptionToNative(
@@ -73,7 +74,7 @@ internal partial class Module1
 		StairsLanding* nativeObj,
 		ref StairsLandingProxy managedObj)
 	{
-		ConvertStairsLandingFromNative(nativeObj, ref @managedObj);
+		MarshalStairsLandingFromNative(nativeObj, ref @managedObj, default);
 	}
 
 	internal static unsafe void MarshalSketchedStairsCurveDataListToNative(
@@ -97,7 +98,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ConvertCurveLoopFromNative(nativeObj, ref @managedObj);
+			MarshalCurveLoopFromNativeUnchecked(nativeObj, ref @managedObj, default);
 		}
 	}
 
@@ -114,7 +115,7 @@ internal partial class Module1
 		XYZUtils.XYZ* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		ConvertXYZToNative(@managedObj, nativeObj, convParam);
+		MarshalXYZToNative(@managedObj, nativeObj, convParam, default);
 	}
 
 	internal static unsafe void MarshalStairsTextOrientationToManaged(
@@ -136,7 +137,7 @@ internal partial class Module1
 		StairsPathElement* nativeObj,
 		ref StairsPathProxy managedObj)
 	{
-		ConvertStairsPathFromNative(nativeObj, ref @managedObj);
+		MarshalStairsPathFromNative(nativeObj, ref @managedObj, default);
 	}
 
 	internal static unsafe void MarshalStairsPathListToNative(
@@ -220,7 +221,7 @@ internal partial class Module1
 		StairsRun* nativeObj,
 		ref StairsRunProxy managedObj)
 	{
-		ConvertStairsRunFromNative(nativeObj, ref @managedObj);
+		MarshalStairsRunFromNative(nativeObj, ref @managedObj, default);
 	}
 
 	internal static unsafe void MarshalStairsUndersideSurfaceStyleToManaged(
@@ -316,7 +317,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ConvertCurveFromNative(nativeObj, ref @managedObj);
+			MarshalCurveFromNativeUnchecked(nativeObj, ref @managedObj, default);
 		}
 	}
 
@@ -393,7 +394,7 @@ internal partial class Module1
 		BaseRailing* nativeObj,
 		ref RailingProxy managedObj)
 	{
-		ConvertRailingFromNative(nativeObj, ref @managedObj);
+		MarshalRailingFromNative(nativeObj, ref @managedObj, default);
 	}
 
 	internal static unsafe void MarshalSubelementToManaged(
@@ -406,7 +407,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ConvertSubelementFromNative(nativeObj, ref @managedObj);
+			MarshalSubelementFromNativeUnchecked(nativeObj, ref @managedObj, default);
 		}
 	}
 
@@ -433,7 +434,7 @@ internal partial class Module1
 		{
 			// The destructor has to run before the storage is freed; in reverse order it would
 			// touch freed memory.
-			DestroyStairsLogicJoin(ptr);
+			DestructStairsLogicJoin(ptr);
 			FreeStairsLogicJoin(ptr);
 		}
 		*(long*)h = 0L;
@@ -801,7 +802,7 @@ internal partial class Module1
 	{
 		// Builds the string up to the first null char, so text after an embedded null character is
 		// dropped.
-		char* text = GetStringChars(nativeObj);
+		char* text = iiq(nativeObj);
 		managedObj = new string(text);
 	}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Autodesk.Revit.Proxy;
 using DBProxy = Autodesk.Revit.Proxy.DB;
 
 internal partial class Module1
