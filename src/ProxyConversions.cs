@@ -144,9 +144,12 @@ internal partial class Module1
         managedObj = curves;
     }
 
+    /// <summary>
+    /// A null first pointer, as ResetElementIdSet leaves a set, means no elements.
+    /// </summary>
     private static unsafe T AddElementIds<T>(T ids, ElementId* first, ElementId* last) where T : ICollection<ElementIdProxy>
     {
-        for (ElementId* id = first; id != last; id++)
+        for (ElementId* id = first; id != null && id != last; id++)
         {
             ElementIdProxy proxy = null;
             ConvertElementIdFromNative(id, ref proxy);

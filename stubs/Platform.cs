@@ -35,6 +35,8 @@ internal partial class Module1
 
     private static unsafe ATL.IAtlStringMgr* s_stringManager;
 
+    private static readonly object s_stringManagerLock = new object();
+
     /// <summary>
     /// The functions registered through _atexit_m, run in reverse order when the process exits.
     /// </summary>
@@ -106,15 +108,19 @@ internal partial class Module1
 
     /// <summary>
     /// Clears the destination, then copies the source: a BSTR into a new BSTR, a plain value as it
-    /// is. This stand-in has no COM objects, arrays or references, so those types give
-    /// DISP_E_BADVARTYPE.
+    /// is; a VARIANT copied onto itself stays as it is. This stand-in has no COM objects, arrays or
+    /// references, so those types give DISP_E_BADVARTYPE.
     /// </summary>
     internal static unsafe int VariantCopy(tagVARIANT* dest, tagVARIANT* src)
     {
         ushort vt = src->vt;
-        if (vt > 23 || vt == 9 || vt == 12 || vt == 13 || vt == 14 || vt == 15)
+        if (vt > 23 || vt == 9 || vt == 12 || vt == 13 || vt == 15)
         {
             return DISP_E_BADVARTYPE;
+        }
+        if (dest == src)
+        {
+            return 0;
         }
         if (dest->vt == VT_BSTR)
         {
@@ -144,13 +150,16 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Creates the static string manager once.
+    /// Creates the static string manager once, also when several threads ask for it first.
     /// </summary>
     internal static unsafe void fky()
     {
-        if (s_stringManager == null)
+        lock (s_stringManagerLock)
         {
-            s_stringManager = (ATL.IAtlStringMgr*)@new((ulong)sizeof(ATL.IAtlStringMgr));
+            if (s_stringManager == null)
+            {
+                s_stringManager = (ATL.IAtlStringMgr*)@new((ulong)sizeof(ATL.IAtlStringMgr));
+            }
         }
     }
 

@@ -350,7 +350,13 @@ public unsafe class ConversionTests
         Module1.MarshalStairsPathListToNative(&paths, ref pathsBack);
         Module1.MarshalStairsComponentConnectionListToNative(&joins, ref joinsBack);
         Module1.MarshalSketchedStairsCurveDataListToNative(ref emptyData, &dataNative, null);
+        crs_impl.NativeElementIdSet resetSet = default;
+        ISet<ElementIdProxy> one = new HashSet<ElementIdProxy> { new ElementIdProxy(new ElementId { Value = 5 }) }, resetBack = null;
+        Module1.ConvertElementIdSetToNative(ref one, &resetSet, null);
+        Module1.ResetElementIdSet(&resetSet);
+        Module1.ConvertElementIdSetFromNative(&resetSet, ref resetBack);
 
+        Assert.Empty(resetBack);
         Assert.Empty(curvesBack);
         Assert.Empty(idsBack);
         Assert.Empty(setBack);

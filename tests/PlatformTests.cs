@@ -110,6 +110,13 @@ public unsafe class PlatformTests
         Assert.Equal(8, target.Variant.vt);
         Assert.NotEqual(source.Value, target.Variant.Value);
         Assert.Equal(5u, Module1.SysStringByteLen((ulong)target.Variant.Value));
+        long copied = target.Variant.Value;
+        Assert.Equal(0, Module1.CopyVariant(&target, &target.Variant));
+        Assert.Equal(copied, target.Variant.Value);
+        Assert.Equal(new byte[] { 65, 0, 0, 0, 66 }, new Span<byte>((void*)copied, 5).ToArray());
+        var money = new tagVARIANT { vt = 14, Value = 12345, Record = 6 };
+        Assert.Equal(0, Module1.CopyVariant(&target, &money));
+        Assert.True(target.Variant.vt == 14 && target.Variant.Value == 12345 && target.Variant.Record == 6);
         var dispatch = new tagVARIANT { vt = 9 };
         Assert.Equal(unchecked((int)0x80020008), Module1.CopyVariant(&target, &dispatch));
 
@@ -146,5 +153,16 @@ public unsafe class PlatformTests
         Module1.RegisterExitCleanup();
         Assert.Contains((nint)(delegate*<void>)&Module1.fkq, Module1.s_exitFunctions);
         Assert.True(Module1.GetStringManager() == manager);
+
+        for (int round = 0; round < 200; round++)
+        {
+            Module1.fkq();
+            var managers = new nint[8];
+            using var barrier = new Barrier(managers.Length);
+            var threads = Enumerable.Range(0, managers.Length).Select(i => new Thread(() => { barrier.SignalAndWait(); managers[i] = (nint)Module1.GetStringManager(); })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            Assert.Single(managers.Distinct());
+        }
     }
 }
