@@ -6,8 +6,8 @@ using Xunit;
 public unsafe class OwnershipTests
 {
     /// <summary>
-    /// Every Delete/Destroy/Dispose method of Module1.cs, 1.2 and 1.3 with the size it states and
-    /// whether it has a bit-4 branch.
+    /// Every Delete/Destroy/Dispose method of Module1.cs, Module1.Converters.cs and
+    /// Module1.Marshallers.cs with the size it states and whether it has a bit-4 branch.
     /// </summary>
     private static readonly (string Name, int Size, bool Bit4, Func<nint, uint, nint> Dispose)[] Disposers =
     {
