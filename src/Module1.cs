@@ -1268,19 +1268,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// hpu runs first in every case. Bit 1 of flags then frees the memory too: through a sized
-    /// delete of 120 bytes when bit 4 is set, otherwise through hpq. With bit 1 clear only hpu runs
-    /// and the memory stays with the caller. Once freed, the returned pointer must not be
-    /// dereferenced.
+    /// DestroyBalusterInfo runs first in every case. Bit 1 of flags then frees the memory too:
+    /// through a sized delete of 120 bytes when bit 4 is set, otherwise through FreeBalusterInfo.
+    /// With bit 1 clear only DestroyBalusterInfo runs and the memory stays with the caller. Once
+    /// freed, the returned pointer must not be dereferenced.
     /// </summary>
     internal unsafe static void* DeleteBalusterInfo(BalusterInfo* h, uint @flags)
     {
-        hpu(h);
+        DestroyBalusterInfo(h);
         if ((@flags & 1) != 0)
         {
             if ((@flags & 4) == 0)
             {
-                hpq((void*)h);
+                FreeBalusterInfo(h);
             }
             else
             {
@@ -1311,12 +1311,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void* DeleteBalusterPattern(BalusterPattern* h, uint @flags)
     {
-        hqb(h);
+        DestroyBalusterPattern(h);
         if ((@flags & 1) != 0)
         {
             if ((@flags & 4) == 0)
             {
-                hpv((void*)h);
+                FreeBalusterPattern(h);
             }
             else
             {
@@ -1343,12 +1343,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void* DeletePostPattern(PostPattern* h, uint @flags)
     {
-        hqi(h);
+        DestroyPostPattern(h);
         if ((@flags & 1) != 0)
         {
             if ((@flags & 4) == 0)
             {
-                hqc((void*)h);
+                FreePostPattern(h);
             }
             else
             {
@@ -1375,12 +1375,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void* DeleteBalusterPlacement(BalusterPlacement* h, uint @flags)
     {
-        hqm(h);
+        DestroyBalusterPlacement(h);
         if ((@flags & 1) != 0)
         {
             if ((@flags & 4) == 0)
             {
-                hqj((void*)h);
+                FreeBalusterPlacement(h);
             }
             else
             {
@@ -1419,12 +1419,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void* DeleteNonContinuousRailInfo(NonContinuousRailInfo* h, uint @flags)
     {
-        hqu(h);
+        DestroyNonContinuousRailInfo(h);
         if ((@flags & 1) != 0)
         {
             if ((@flags & 4) == 0)
             {
-                hqr((void*)h);
+                FreeNonContinuousRailInfo(h);
             }
             else
             {
@@ -1439,12 +1439,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void* DeleteNonContinuousRailStructure(NonContinuousRailStructure* h, uint @flags)
     {
-        hqw(h);
+        DestroyNonContinuousRailStructure(h);
         if ((@flags & 1) != 0)
         {
             if ((@flags & 4) == 0)
             {
-                hqv((void*)h);
+                FreeNonContinuousRailStructure(h);
             }
             else
             {

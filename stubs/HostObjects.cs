@@ -9,17 +9,17 @@ internal partial class Module1
 {
     private static readonly Dictionary<nint, int> s_references = new Dictionary<nint, int>();
 
-    internal static unsafe void hpu(BalusterInfo* p) { *p = default; }
+    internal static unsafe void DestroyBalusterInfo(BalusterInfo* p) { *p = default; }
 
-    internal static unsafe void hqb(BalusterPattern* p) { *p = default; }
+    internal static unsafe void DestroyBalusterPattern(BalusterPattern* p) { *p = default; }
 
-    internal static unsafe void hqi(PostPattern* p) { *p = default; }
+    internal static unsafe void DestroyPostPattern(PostPattern* p) { *p = default; }
 
-    internal static unsafe void hqm(BalusterPlacement* p) { *p = default; }
+    internal static unsafe void DestroyBalusterPlacement(BalusterPlacement* p) { *p = default; }
 
-    internal static unsafe void hqu(NonContinuousRailInfo* p) { *p = default; }
+    internal static unsafe void DestroyNonContinuousRailInfo(NonContinuousRailInfo* p) { *p = default; }
 
-    internal static unsafe void hqw(NonContinuousRailStructure* p) { *p = default; }
+    internal static unsafe void DestroyNonContinuousRailStructure(NonContinuousRailStructure* p) { *p = default; }
 
     internal static unsafe void DestructStairsLogicJoin(StairsLogicJoin* p) { *p = default; }
 

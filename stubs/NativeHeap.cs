@@ -122,17 +122,17 @@ internal partial class Module1
         delete(p);
     }
 
-    internal static unsafe void hpq(void* p) { delete(p); }
+    internal static unsafe void FreeBalusterInfo(void* p) { delete(p); }
 
-    internal static unsafe void hpv(void* p) { delete(p); }
+    internal static unsafe void FreeBalusterPattern(void* p) { delete(p); }
 
-    internal static unsafe void hqc(void* p) { delete(p); }
+    internal static unsafe void FreePostPattern(void* p) { delete(p); }
 
-    internal static unsafe void hqj(void* p) { delete(p); }
+    internal static unsafe void FreeBalusterPlacement(void* p) { delete(p); }
 
-    internal static unsafe void hqr(void* p) { delete(p); }
+    internal static unsafe void FreeNonContinuousRailInfo(void* p) { delete(p); }
 
-    internal static unsafe void hqv(void* p) { delete(p); }
+    internal static unsafe void FreeNonContinuousRailStructure(void* p) { delete(p); }
 
     internal static unsafe void FreeNativeMemory(void* p) { delete(p); }
 
