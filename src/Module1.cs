@@ -871,7 +871,7 @@ internal partial class Module1
     internal static unsafe sbyte* AllocateSbyteBuffer(std.op* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity = *(long*)_Capacity + 1;
-        void* ptr = Module1.AllocateBytes2(*(ulong*)_Capacity);
+        void* ptr = Module1.AllocateBuffer(*(ulong*)_Capacity);
         *(long*)_Capacity = *(long*)_Capacity - 1;
         return (sbyte*)ptr;
     }
@@ -894,8 +894,8 @@ internal partial class Module1
     /// <summary>
     /// The capacity is raised by one for the terminator only while the size is worked out, then
     /// restored, so the caller's capacity still excludes it. A count above long.MaxValue is handed
-    /// to fmg before the doubling, so the byte count cannot wrap. Example: capacity 7 becomes 8
-    /// chars, which is 16 bytes.
+    /// to ThrowBadArrayNewLength before the doubling, so the byte count cannot wrap. Example:
+    /// capacity 7 becomes 8 chars, which is 16 bytes.
     /// </summary>
     internal static unsafe char* AllocateCharBuffer(std.uj* _Al, ulong* _Capacity)
     {
@@ -903,9 +903,9 @@ internal partial class Module1
         ulong ptr = *(ulong*)_Capacity;
         if (ptr > 9223372036854775807UL)
         {
-            Module1.fmg();
+            Module1.ThrowBadArrayNewLength();
         }
-        void* ptr2 = Module1.AllocateBytes2(ptr * 2UL);
+        void* ptr2 = Module1.AllocateBuffer(ptr * 2UL);
         *(long*)_Capacity = *(long*)_Capacity - 1;
         return (char*)ptr2;
     }
@@ -1022,11 +1022,11 @@ internal partial class Module1
     /// The freed size must equal what AllocateCharBuffer requested, (capacity + 1) * 2. For
     /// capacity 7 that is 16 bytes.
     /// </summary>
-    internal static unsafe void DeallocateChars(std.uj* _Al, char* _Old_ptr, ulong _Capacity)
+    internal static unsafe void DeallocateCharBuffer(std.uj* _Al, char* _Old_ptr, ulong _Capacity)
     {
         void* ptr = _Old_ptr;
         ulong num = (_Capacity + 1) * 2UL;
-        Module1.gal(ptr, num);
+        Module1.DeallocateBuffer(ptr, num);
     }
 
     internal static unsafe void AssignBt(std.bt* h, std.bt* _Right)
@@ -1036,11 +1036,11 @@ internal partial class Module1
     /// <summary>
     /// Frees capacity + 1 bytes, matching AllocateSbyteBuffer.
     /// </summary>
-    internal static unsafe void DeallocateSbytes(std.op* _Al, sbyte* _Old_ptr, ulong _Capacity)
+    internal static unsafe void DeallocateSbyteBuffer(std.op* _Al, sbyte* _Old_ptr, ulong _Capacity)
     {
         void* ptr = _Old_ptr;
         ulong count = _Capacity + 1;
-        Module1.gal(ptr, count);
+        Module1.DeallocateBuffer(ptr, count);
     }
 
     internal static unsafe void CopySbyte(sbyte* _Left, sbyte* _Right)
@@ -1060,7 +1060,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* AllocateSbyteCount(std.op* _Al, ulong* _Count)
     {
-        return (sbyte*)Module1.AllocateBytes2(*(ulong*)_Count);
+        return (sbyte*)Module1.AllocateBuffer(*(ulong*)_Count);
     }
 
     internal static unsafe sbyte** IdentitySbytePtrPtrVal(sbyte** _Val)
@@ -1088,9 +1088,9 @@ internal partial class Module1
         ulong ptr = *(ulong*)_Count;
         if (ptr > 9223372036854775807UL)
         {
-            Module1.fmg();
+            Module1.ThrowBadArrayNewLength();
         }
-        return (char*)Module1.AllocateBytes2(ptr * 2UL);
+        return (char*)Module1.AllocateBuffer(ptr * 2UL);
     }
 
     internal static unsafe char** IdentityCharPtrPtr(char** _Val)
@@ -1158,28 +1158,28 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Unlike DeallocateChars, no terminator is added here. _Count is the exact number of chars,
-    /// freed as _Count * 2 bytes, matching AllocateChars or AllocateCharCount.
+    /// Unlike DeallocateCharBuffer, no terminator is added here. _Count is the exact number of
+    /// chars, freed as _Count * 2 bytes, matching AllocateChars or AllocateCharCount.
     /// </summary>
-    internal static unsafe void DeallocateChars2(std.uj* h, char* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateChars(std.uj* h, char* _Ptr, ulong _Count)
     {
         void* ptr = _Ptr;
         ulong num = _Count * 2UL;
-        Module1.gal(ptr, num);
+        Module1.DeallocateBuffer(ptr, num);
     }
 
     /// <summary>
     /// Frees exactly _Count bytes with no terminator, matching AllocateSbytes or
     /// AllocateSbyteCount.
     /// </summary>
-    internal static unsafe void DeallocateSbytes2(std.op* h, sbyte* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateSbytes(std.op* h, sbyte* _Ptr, ulong _Count)
     {
         void* ptr = _Ptr;
         ulong count = _Count;
-        Module1.gal(ptr, count);
+        Module1.DeallocateBuffer(ptr, count);
     }
 
-    internal static unsafe void* AllocateBytes2(ulong _Bytes)
+    internal static unsafe void* AllocateBuffer(ulong _Bytes)
     {
         if (_Bytes == 0UL)
         {
@@ -1187,7 +1187,7 @@ internal partial class Module1
         }
         if (_Bytes >= 4096UL)
         {
-            return Module1.gay(_Bytes);
+            return Module1.AllocateBigBlock(_Bytes);
         }
         return Module1.@new(_Bytes);
     }
@@ -1196,25 +1196,25 @@ internal partial class Module1
     {
         if (_Count > 9223372036854775807UL)
         {
-            Module1.fmg();
+            Module1.ThrowBadArrayNewLength();
         }
-        return (char*)Module1.AllocateBytes2(_Count * 2UL);
+        return (char*)Module1.AllocateBuffer(_Count * 2UL);
     }
 
     internal static unsafe sbyte* AllocateSbytes(std.op* h, ulong _Count)
     {
-        return (sbyte*)Module1.AllocateBytes2(_Count);
+        return (sbyte*)Module1.AllocateBuffer(_Count);
     }
 
     /// <summary>
-    /// Counts above long.MaxValue are handed to fmg before the doubling, the same guard as
-    /// AllocateChars and AllocateCharCount.
+    /// Counts above long.MaxValue are handed to ThrowBadArrayNewLength before the doubling, the
+    /// same guard as AllocateChars and AllocateCharCount.
     /// </summary>
     internal static ulong GetMaxCharBytes(ulong _Count)
     {
         if (_Count > 9223372036854775807UL)
         {
-            Module1.fmg();
+            Module1.ThrowBadArrayNewLength();
         }
         return _Count * 2UL;
     }

@@ -185,7 +185,7 @@ internal partial class Module1
             return;
         }
         int count = 0;
-        ElementId* ids = (ElementId*)AllocateBytes2((ulong)managedObj.Count * (ulong)sizeof(ElementId));
+        ElementId* ids = (ElementId*)AllocateBuffer((ulong)managedObj.Count * (ulong)sizeof(ElementId));
         foreach (ElementIdProxy proxy in managedObj)
         {
             ids[count] = default;
@@ -210,7 +210,7 @@ internal partial class Module1
             return;
         }
         int count = managedObj.Count;
-        GCurve** curves = (GCurve**)AllocateBytes2((ulong)count * (ulong)sizeof(GCurve*));
+        GCurve** curves = (GCurve**)AllocateBuffer((ulong)count * (ulong)sizeof(GCurve*));
         for (int i = 0; i < count; i++)
         {
             curves[i] = null;
@@ -228,7 +228,7 @@ internal partial class Module1
             return;
         }
         int count = managedObj.Count;
-        SketchedStairsCurveData** data = (SketchedStairsCurveData**)AllocateBytes2((ulong)count * (ulong)sizeof(SketchedStairsCurveData*));
+        SketchedStairsCurveData** data = (SketchedStairsCurveData**)AllocateBuffer((ulong)count * (ulong)sizeof(SketchedStairsCurveData*));
         for (int i = 0; i < count; i++)
         {
             data[i] = null;

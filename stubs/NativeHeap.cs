@@ -91,7 +91,7 @@ internal partial class Module1
     /// <summary>
     /// The standard library's allocation of 4096 bytes and more.
     /// </summary>
-    internal static unsafe void* gay(ulong bytes)
+    internal static unsafe void* AllocateBigBlock(ulong bytes)
     {
         return AllocateNative(bytes, true);
     }
@@ -99,7 +99,7 @@ internal partial class Module1
     /// <summary>
     /// The standard library's sized deallocation: 4096 bytes and more go back on the big-block path.
     /// </summary>
-    internal static unsafe void gal(void* p, ulong bytes)
+    internal static unsafe void DeallocateBuffer(void* p, ulong bytes)
     {
         FreeNative(p, bytes, bytes >= 4096UL);
     }
@@ -107,7 +107,7 @@ internal partial class Module1
     /// <summary>
     /// The standard library's answer to an element count whose byte size does not fit.
     /// </summary>
-    internal static void fmg()
+    internal static void ThrowBadArrayNewLength()
     {
         throw new OverflowException("Native heap: the requested array length is too large.");
     }

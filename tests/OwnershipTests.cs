@@ -227,12 +227,12 @@ public unsafe class OwnershipTests
     [Fact]
     public void J14_AllocationHelpersUseTheSizesTheyState()
     {
-        Assert.True(Module1.AllocateBytes2(0) == null);
-        void* small = Module1.AllocateBytes2(4095), big = Module1.AllocateBytes2(4096);
+        Assert.True(Module1.AllocateBuffer(0) == null);
+        void* small = Module1.AllocateBuffer(4095), big = Module1.AllocateBuffer(4096);
         Assert.True(Module1.IsLiveBlock(small, out ulong smallSize, out bool smallAligned) && smallSize == 4095 && !smallAligned);
         Assert.True(Module1.IsLiveBlock(big, out ulong bigSize, out bool bigAligned) && bigSize == 4096 && bigAligned);
-        Module1.DeallocateSbytes2(null, (sbyte*)small, 4095);
-        Module1.DeallocateChars2(null, (char*)big, 2048);
+        Module1.DeallocateSbytes(null, (sbyte*)small, 4095);
+        Module1.DeallocateChars(null, (char*)big, 2048);
         Assert.False(Native.IsLive(small) || Native.IsLive(big));
 
         ulong capacity = 7, byteCapacity = 15;
@@ -240,8 +240,8 @@ public unsafe class OwnershipTests
         sbyte* bytes = Module1.AllocateSbyteBuffer(null, &byteCapacity);
         Assert.True(Module1.IsLiveBlock(chars, out ulong charBytes, out _) && charBytes == 16 && capacity == 7);
         Assert.True(Module1.IsLiveBlock(bytes, out ulong sbyteBytes, out _) && sbyteBytes == 16 && byteCapacity == 15);
-        Module1.DeallocateChars(null, chars, capacity);
-        Module1.DeallocateSbytes(null, bytes, byteCapacity);
+        Module1.DeallocateCharBuffer(null, chars, capacity);
+        Module1.DeallocateSbyteBuffer(null, bytes, byteCapacity);
 
         Assert.Equal(16, Module1.AlignSize(13, 8));
         Assert.Equal(16, Module1.AlignSize(16, 8));
