@@ -369,7 +369,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ConvertStringFromNative(AString* nativeObj, ref string managedObj)
     {
-        managedObj = new string(iiq(nativeObj));
+        managedObj = new string(GetAStringChars(nativeObj));
     }
 
     internal static unsafe void ConvertStringToNative(ref string managedObj, AString* nativeObj, Autodesk.Revit.Proxy.ManagedProxyToNativeParameter convParam)

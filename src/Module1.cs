@@ -4,13 +4,13 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     /// <summary>
-    /// The first 8 bytes are zeroed before fgr runs, so fgr never reads uninitialized memory in
-    /// that field.
+    /// The first 8 bytes are zeroed before AssignCString runs, so AssignCString never reads
+    /// uninitialized memory in that field.
     /// </summary>
     internal static unsafe AString* InitAString(AString* h, string pString)
     {
         *(long*)h = 0L;
-        Module1.fgr((ATL.dc*)h, pString);
+        Module1.AssignCString((ATL.CStringT*)h, pString);
         return h;
     }
 
@@ -85,14 +85,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns 0 on success. When hou returns 0, the last error is read before any other call can
-    /// overwrite it. It is then mapped with the same rule as HRESULT_FROM_WIN32.
+    /// Returns 0 on success. When InitializeCriticalSectionEx returns 0, the last error is read
+    /// before any other call can overwrite it. It is then mapped with the same rule as
+    /// HRESULT_FROM_WIN32.
     /// </summary>
     internal static unsafe int InitializeCriticalSectionChecked(ATL.CComCriticalSection* h)
     {
         uint n;
         int o = 0;
-        if (hou((_RTL_CRITICAL_SECTION*)h, 0U, 0U) == 0)
+        if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)h, 0U, 0U) == 0)
         {
             n = GetLastError();
             uint p;
@@ -211,12 +212,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// fkq is registered through _atexit_m, so it runs during exit processing rather than at this
-    /// call.
+    /// DestroyStaticStringManager is registered through _atexit_m, so it runs during exit
+    /// processing rather than at this call.
     /// </summary>
     internal static unsafe void RegisterExitCleanup()
     {
-        Module1._atexit_m((delegate*<void>)&fkq);
+        Module1._atexit_m(&DestroyStaticStringManager);
     }
 
     internal static unsafe ATL.IAtlStringMgr* AsStringManager(ATL.CAtlStringMgr* h)
@@ -226,7 +227,7 @@ internal partial class Module1
 
     internal static unsafe ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* InitStringManagerInitializer(ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* h)
     {
-        Module1.fky();
+        Module1.CreateStaticStringManager();
         return h;
     }
 
@@ -237,7 +238,7 @@ internal partial class Module1
 
     internal static unsafe void InitStaticStringManager()
     {
-        Module1.fky();
+        Module1.CreateStaticStringManager();
     }
 
     internal static unsafe void DestroyExceptionPtr(std.exception_ptr* h)
@@ -289,7 +290,7 @@ internal partial class Module1
 
     /// <summary>
     /// The copy shares the source's stop state. An empty token with a null state copies as empty.
-    /// Only a non-null state is passed to hpg with 1 and relaxed ordering.
+    /// Only a non-null state is passed to FetchAdd with 1 and relaxed ordering.
     /// </summary>
     [SpecialName]
     internal static unsafe std.stop_token* CopyStopToken(std.stop_token* h, std.stop_token* _Other)
@@ -298,7 +299,7 @@ internal partial class Module1
         *(std._Stop_state**)h = ptr;
         if (ptr != null)
         {
-            Module1.hpg((std.rt*)ptr, 1U, std.memory_order.relaxed);
+            Module1.FetchAdd((std.atomic_uint*)ptr, 1U, std.memory_order.relaxed);
         }
         return h;
     }
@@ -388,12 +389,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Every Rethrow method hands the object to hpj typed as ApplicationException*, whatever its
-    /// own type.
+    /// Every Rethrow method hands the object to ThrowNativeException typed as
+    /// ApplicationException*, whatever its own type.
     /// </summary>
     internal static unsafe void RethrowRevitServerNative(RevitServerNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err RevitServerCommunicationErrorCode(RevitServerCommunicationNativeException* h)
@@ -403,12 +404,12 @@ internal partial class Module1
 
     internal static unsafe void RethrowRevitServerCommunication(RevitServerCommunicationNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowRevitServerInternal(RevitServerInternalNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err RevitServerLowDiskSpaceErrorCode(RevitServerLowDiskSpaceNativeException* h)
@@ -418,7 +419,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowRevitServerLowDiskSpace(RevitServerLowDiskSpaceNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err RevitServerUnauthorizedErrorCode(RevitServerUnauthorizedNativeException* h)
@@ -428,7 +429,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowRevitServerUnauthorized(RevitServerUnauthorizedNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err RevitServerUnauthenticatedErrorCode(RevitServerUnauthenticatedUserNativeException* h)
@@ -438,7 +439,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowRevitServerUnauthenticated(RevitServerUnauthenticatedUserNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err RevitServerCollaborationErrorCode(RevitServerCollaborationNotAvailableNativeException* h)
@@ -448,7 +449,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowRevitServerCollaboration(RevitServerCollaborationNotAvailableNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err RevitServerModelExistsErrorCode(RevitServerModelAlreadyExistsNativeException* h)
@@ -458,7 +459,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowRevitServerModelExists(RevitServerModelAlreadyExistsNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err RevitServerModelNameErrorCode(RevitServerModelNameBreaksConventionNativeException* h)
@@ -468,7 +469,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowRevitServerModelName(RevitServerModelNameBreaksConventionNativeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralModelErrorCode(CentralModelException* h)
@@ -478,7 +479,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModel(CentralModelException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err ServerModelCorruptedErrorCode(ServerModelCorruptedException* h)
@@ -488,7 +489,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowServerModelCorrupted(ServerModelCorruptedException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralFileCommunicationErrorCode(CentralFileCommunicationException* h)
@@ -498,7 +499,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralFileCommunication(CentralFileCommunicationException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralModelAccessDeniedErrorCode(CentralModelAccessDeniedException* h)
@@ -508,7 +509,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModelAccessDenied(CentralModelAccessDeniedException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralModelContentionErrorCode(CentralModelContentionException* h)
@@ -518,32 +519,32 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModelIncompatibleRollback(CentralModelIncompatibleRollbackException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowCentralModelIncompatible(CentralModelIncompatibleException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowCentralModelIncompatibleRelinquish(CentralModelIncompatibleRelinquishException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowCentralModelVersionArchived(CentralModelVersionArchivedException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowCentralModelVersionArchivedOnCheckoutElements(CentralModelVersionArchivedOnCheckoutElementsException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowCentralModelVersionArchivedOnCheckoutWorksets(CentralModelVersionArchivedOnCheckoutWorksetsException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CheckoutElementsRequestTooLargeErrorCode(CheckoutElementsRequestTooLargeException* h)
@@ -553,12 +554,12 @@ internal partial class Module1
 
     internal static unsafe void RethrowCheckoutElementsRequestTooLarge(CheckoutElementsRequestTooLargeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowCentralModelIncompatibleStcWithoutSave(CentralModelIncompatibleSTCWithoutSaveException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralModelIncompatibleOverwrittenErrorCode(CentralModelIncompatibleOverwrittenException* h)
@@ -568,12 +569,12 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModelIncompatibleOverwritten(CentralModelIncompatibleOverwrittenException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowCentralModelIncompatibleMerge(CentralModelIncompatibleMergeException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralModelIsOldVersionErrorCode(CentralModelIsOldVersionException* h)
@@ -583,7 +584,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModelIsOldVersion(CentralModelIsOldVersionException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralModelMissingErrorCode(CentralModelMissingException* h)
@@ -593,12 +594,12 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModelMissing(CentralModelMissingException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe void RethrowOutdatedDirectlyOpenedCentral(OutdatedDirectlyOpenedCentralException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     internal static unsafe Err CentralModelHasNewVersionErrorCode(CentralModelHasNewVersionException* h)
@@ -608,7 +609,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModelHasNewVersion(CentralModelHasNewVersionException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     /// <summary>
@@ -622,7 +623,7 @@ internal partial class Module1
 
     internal static unsafe void RethrowCentralModelAlreadyExists(CentralModelAlreadyExistsException* h)
     {
-        Module1.hpj((ApplicationException*)h);
+        Module1.ThrowNativeException((ApplicationException*)h);
     }
 
     [SpecialName]
@@ -661,7 +662,7 @@ internal partial class Module1
 
     internal static unsafe void ReleasePi(ATL.PiHolder* h)
     {
-        Module1.fwn(h);
+        Module1.ReleaseHeldInterface(h);
     }
 
     internal static unsafe ulong GetAlignmentSixteen(nv* h)
@@ -1230,7 +1231,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ConvertAStringToManaged(AString* nativeObj, ref string managedObj)
     {
-        managedObj = new string(Module1.iiq(nativeObj));
+        managedObj = new string(Module1.GetAStringChars(nativeObj));
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ internal partial class Module1
     internal static unsafe void ConvertStringToNative(string managedObj, AString* nativeObj, ManagedProxyToNativeParameter convParam)
     {
         if (managedObj != null || NullToNativeWritesEmpty(convParam))
-            fgr((ATL.dc*)nativeObj, managedObj ?? string.Empty);
+            AssignCString((ATL.CStringT*)nativeObj, managedObj ?? string.Empty);
     }
 
     internal static unsafe void CopyLinkElementIdToNative(LinkElementIdProxy managedObj, HostOrLinkElementId* nativeObj, ManagedProxyToNativeParameter convParam)

@@ -221,7 +221,7 @@ namespace ATL
     internal struct CFileTimeSpan { internal long Span; }
     internal unsafe struct CHandle { internal void* Handle; }
     internal unsafe struct PiHolder { internal void* Pointer; }
-    internal unsafe struct dc { internal char* Chars; }
+    internal unsafe struct CStringT { internal char* Chars; }
 
     namespace ATLImplementationDetails
     {
@@ -233,7 +233,7 @@ namespace std
 {
     internal enum memory_order { relaxed, consume, acquire, release, acq_rel, seq_cst }
     internal struct _Stop_state { internal uint Count; }
-    internal struct rt { internal uint Value; }
+    internal struct atomic_uint { internal uint Value; }
     internal unsafe struct stop_token { internal _Stop_state* State; }
     internal unsafe struct exception_ptr { internal void* Data1, Data2; }
     internal struct ForwardedValue { }

@@ -51,7 +51,7 @@ internal partial class Module1
     /// InitializeCriticalSectionEx: gives nonzero on success; an unknown flag fails with
     /// ERROR_INVALID_PARAMETER as the last error.
     /// </summary>
-    internal static unsafe int hou(_RTL_CRITICAL_SECTION* cs, uint spinCount, uint flags)
+    internal static unsafe int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* cs, uint spinCount, uint flags)
     {
         if ((flags & ~CRITICAL_SECTION_NO_DEBUG_INFO) != 0)
         {
@@ -144,7 +144,7 @@ internal partial class Module1
         throw new COMException("OLE exception", sc);
     }
 
-    internal static unsafe void hpj(ApplicationException* e)
+    internal static unsafe void ThrowNativeException(ApplicationException* e)
     {
         throw new HostNativeException((nint)e);
     }
@@ -152,7 +152,7 @@ internal partial class Module1
     /// <summary>
     /// Creates the static string manager once, also when several threads ask for it first.
     /// </summary>
-    internal static unsafe void fky()
+    internal static unsafe void CreateStaticStringManager()
     {
         lock (s_stringManagerLock)
         {
@@ -163,7 +163,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void fkq()
+    internal static unsafe void DestroyStaticStringManager()
     {
         delete(s_stringManager);
         s_stringManager = null;
@@ -171,7 +171,7 @@ internal partial class Module1
 
     internal static unsafe ATL.IAtlStringMgr* AfxGetStringManager()
     {
-        fky();
+        CreateStaticStringManager();
         return s_stringManager;
     }
 
@@ -197,7 +197,7 @@ internal partial class Module1
     /// <summary>
     /// Assigns text to the string: the old buffer is freed and a new terminated one made.
     /// </summary>
-    internal static unsafe void fgr(ATL.dc* s, string text)
+    internal static unsafe void AssignCString(ATL.CStringT* s, string text)
     {
         text ??= string.Empty;
         delete(s->Chars);
@@ -207,7 +207,7 @@ internal partial class Module1
         s->Chars = chars;
     }
 
-    internal static unsafe char* iiq(AString* s)
+    internal static unsafe char* GetAStringChars(AString* s)
     {
         return s->Chars;
     }
@@ -215,12 +215,12 @@ internal partial class Module1
     /// <summary>
     /// Releases the held interface pointer; this stand-in has no COM objects to release.
     /// </summary>
-    internal static unsafe void fwn(ATL.PiHolder* h)
+    internal static unsafe void ReleaseHeldInterface(ATL.PiHolder* h)
     {
         h->Pointer = null;
     }
 
-    internal static unsafe uint hpg(std.rt* value, uint operand, std.memory_order order)
+    internal static unsafe uint FetchAdd(std.atomic_uint* value, uint operand, std.memory_order order)
     {
         return (uint)Interlocked.Add(ref *(int*)value, (int)operand) - operand;
     }

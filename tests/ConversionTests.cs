@@ -74,7 +74,7 @@ public unsafe class ConversionTests
         Module1.MarshalXYZToNative(ref nullXyz, &xyz, convParam);
         Module1.ConvertStringToNative(ref nullText, &text, convParam);
         Module1.MarshalCurveListToNative(ref nullCurves, &curves, convParam);
-        return ((nint)stairs, id.Value, link.ElementId.Value, xyz.Z, new string(Module1.iiq(&text)), (nint)curves.First);
+        return ((nint)stairs, id.Value, link.ElementId.Value, xyz.Z, new string(Module1.GetAStringChars(&text)), (nint)curves.First);
     }
 
     [Fact]

@@ -151,12 +151,12 @@ public unsafe class PlatformTests
         Module1.InitStaticStringManager();
         Assert.True(manager != null && manager == Module1.AfxGetStringManager() && manager == Module1.GetStringManager());
         Module1.RegisterExitCleanup();
-        Assert.Contains((nint)(delegate*<void>)&Module1.fkq, Module1.s_exitFunctions);
+        Assert.Contains((nint)(delegate*<void>)&Module1.DestroyStaticStringManager, Module1.s_exitFunctions);
         Assert.True(Module1.GetStringManager() == manager);
 
         for (int round = 0; round < 200; round++)
         {
-            Module1.fkq();
+            Module1.DestroyStaticStringManager();
             var managers = new nint[8];
             using var barrier = new Barrier(managers.Length);
             var threads = Enumerable.Range(0, managers.Length).Select(i => new Thread(() => { barrier.SignalAndWait(); managers[i] = (nint)Module1.GetStringManager(); })).ToList();
