@@ -221,19 +221,19 @@ internal partial class Module1
     /// Clears only the first 8 bytes, which are treated as the handle's pointer field. The Zero...
     /// helpers all return the same address so they can be used in place as initialisers.
     /// </summary>
-    internal static unsafe NativeHandleOne* ZeroAon(NativeHandleOne* @this)
+    internal static unsafe NativeHandleOne* ZeroNativeHandleOne(NativeHandleOne* @this)
     {
         *(long*)@this = 0L;
         return @this;
     }
 
-    internal static unsafe CurveLoopPointerHolder* ZeroAoo(CurveLoopPointerHolder* @this)
+    internal static unsafe CurveLoopPointerHolder* ZeroCurveLoopPointerHolder(CurveLoopPointerHolder* @this)
     {
         *(long*)@this = 0L;
         return @this;
     }
 
-    internal static unsafe NativeHandleThree* ZeroAop(NativeHandleThree* @this)
+    internal static unsafe NativeSketchedStairsCurveDataList* ZeroSketchedStairsCurveDataList(NativeSketchedStairsCurveDataList* @this)
     {
         *(long*)@this = 0L;
         return @this;
@@ -277,7 +277,7 @@ internal partial class Module1
         *nativeObj = managedObj.getNativeObjectAsStairsRun();
     }
 
-    internal static unsafe NativeCurveList* ZeroAot(NativeCurveList* @this)
+    internal static unsafe NativeCurveList* ZeroCurveList(NativeCurveList* @this)
     {
         *(long*)@this = 0L;
         return @this;
@@ -495,7 +495,7 @@ internal partial class Module1
     /// The handle counts as null when its first 8-byte field is zero. ConvertReferenceFromNative
     /// uses the same test on a NativePickHandle.
     /// </summary>
-    internal static unsafe bool IsNullAmwHandle(CurveHandle* x, void* unused)
+    internal static unsafe bool IsNullCurveHandle(CurveHandle* x, void* unused)
     {
         return *(long*)x == 0L;
     }
@@ -633,7 +633,7 @@ internal partial class Module1
         MarshalStairsElementFromNative(nativeObj, ref managedObj, default);
     }
 
-    internal static unsafe bool IsNullAnkHandle(NativePickHandle* x, void* unused)
+    internal static unsafe bool IsNullPickHandle(NativePickHandle* x, void* unused)
     {
         return *(long*)x == 0L;
     }

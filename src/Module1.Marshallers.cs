@@ -79,7 +79,7 @@ internal partial class Module1
 
 	internal static unsafe void MarshalSketchedStairsCurveDataListToNative(
 		ref IList<SketchedStairsCurveDataProxy> managedObj,
-		NativeHandleThree* nativeObj,
+		NativeSketchedStairsCurveDataList* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
 		_api_proxytype_tag_arr h = default(_api_proxytype_tag_arr);

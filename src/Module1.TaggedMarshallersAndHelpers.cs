@@ -1268,7 +1268,7 @@ internal partial class Module1
     /// <summary>
     /// Only the block pointer is used. The allocator and count are not read.
     /// </summary>
-    unsafe internal static void DeallocateThirdBufferSlots(FirstAllocator* _Al, ThirdBufferSlot* _Ptr, ulong _Count)
+    unsafe internal static void DeallocateThirdBufferSlots(ThirdBufferSlotAllocator* _Al, ThirdBufferSlot* _Ptr, ulong _Count)
     {
         FreeBlock((void*)_Ptr);
     }
@@ -1277,27 +1277,27 @@ internal partial class Module1
     /// Passes the count together with 16 to AllocateBlock. The same 16 is used for all three slot
     /// kinds.
     /// </summary>
-    unsafe internal static ThirdBufferSlot* AllocateThirdBufferSlots(FirstAllocator* _Al, ulong _Count)
+    unsafe internal static ThirdBufferSlot* AllocateThirdBufferSlots(ThirdBufferSlotAllocator* _Al, ulong _Count)
     {
         return (ThirdBufferSlot*)AllocateBlock(_Count, 16u);
     }
 
-    unsafe internal static void DeallocateSecondBufferSlots(SecondAllocator* _Al, SecondBufferSlot* _Ptr, ulong _Count)
+    unsafe internal static void DeallocateSecondBufferSlots(SecondBufferSlotAllocator* _Al, SecondBufferSlot* _Ptr, ulong _Count)
     {
         FreeBlock((void*)_Ptr);
     }
 
-    unsafe internal static SecondBufferSlot* AllocateSecondBufferSlots(SecondAllocator* _Al, ulong _Count)
+    unsafe internal static SecondBufferSlot* AllocateSecondBufferSlots(SecondBufferSlotAllocator* _Al, ulong _Count)
     {
         return (SecondBufferSlot*)AllocateBlock(_Count, 16u);
     }
 
-    unsafe internal static void DeallocateFirstBufferSlots(ThirdAllocator* _Al, FirstBufferSlot* _Ptr, ulong _Count)
+    unsafe internal static void DeallocateFirstBufferSlots(FirstBufferSlotAllocator* _Al, FirstBufferSlot* _Ptr, ulong _Count)
     {
         FreeBlock((void*)_Ptr);
     }
 
-    unsafe internal static FirstBufferSlot* AllocateFirstBufferSlots(ThirdAllocator* _Al, ulong _Count)
+    unsafe internal static FirstBufferSlot* AllocateFirstBufferSlots(FirstBufferSlotAllocator* _Al, ulong _Count)
     {
         return (FirstBufferSlot*)AllocateBlock(_Count, 16u);
     }

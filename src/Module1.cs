@@ -247,7 +247,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe std.ForwardedValue* AssignLk(std.ForwardedValue* h, std.ForwardedValue* _0)
+    internal static unsafe std.ForwardedValue* AssignForwardedValue(std.ForwardedValue* h, std.ForwardedValue* _0)
     {
         return h;
     }
@@ -715,7 +715,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the pointer to the smaller value; on a tie it returns _Left.
     /// </summary>
-    internal static unsafe ulong* MaxUlongPointer(ulong* _Left, ulong* _Right)
+    internal static unsafe ulong* MinPointer(ulong* _Left, ulong* _Right)
     {
         ulong* result;
         if (*_Right >= *_Left)
@@ -1467,12 +1467,12 @@ internal partial class Module1
     /// Releases the GC handle held in the slot. Assignment below goes through AssignGCHandle rather
     /// than copying the raw slot.
     /// </summary>
-    internal unsafe static void ReleaseAmq(APIUnmanagedBoxes.NativeTypeBoxHandle* h)
+    internal unsafe static void ReleaseTypeBoxHandle(APIUnmanagedBoxes.NativeTypeBoxHandle* h)
     {
         FreeGCHandle((NativeGCHandleSlot*)h);
     }
 
-    internal unsafe static APIUnmanagedBoxes.NativeTypeBoxHandle* AssignAmq(APIUnmanagedBoxes.NativeTypeBoxHandle* h, APIUnmanagedBoxes.NativeTypeBoxHandle* _0)
+    internal unsafe static APIUnmanagedBoxes.NativeTypeBoxHandle* AssignTypeBoxHandle(APIUnmanagedBoxes.NativeTypeBoxHandle* h, APIUnmanagedBoxes.NativeTypeBoxHandle* _0)
     {
         AssignGCHandle((NativeGCHandleSlot*)h, (NativeGCHandleSlot*)_0);
         return h;

@@ -219,7 +219,7 @@ internal partial class Module1
         *nativeObj = new NativeCurveList { First = curves, Last = curves + count, End = curves + count };
     }
 
-    internal static unsafe void ConvertSketchedStairsCurveDataListToNative(ref IList<SketchedStairsCurveDataProxy> managedObj, NativeHandleThree* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_arr tag)
+    internal static unsafe void ConvertSketchedStairsCurveDataListToNative(ref IList<SketchedStairsCurveDataProxy> managedObj, NativeSketchedStairsCurveDataList* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_arr tag)
     {
         if (managedObj == null)
         {
@@ -234,7 +234,7 @@ internal partial class Module1
             data[i] = null;
             ConvertSketchedStairsCurveDataToNative(managedObj[i], &data[i], convParam);
         }
-        *nativeObj = new NativeHandleThree { First = data, Last = data + count, End = data + count };
+        *nativeObj = new NativeSketchedStairsCurveDataList { First = data, Last = data + count, End = data + count };
     }
 
     internal static unsafe void ConvertStairsPathListFromNative(IteratorSource* nativeObj, ref IList<StairsPathProxy> managedObj, _api_proxytype_tag_arr tag)

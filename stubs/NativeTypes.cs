@@ -105,9 +105,9 @@ internal unsafe struct FourthBufferOwner { internal FourthBufferSlot* Buffer; }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct SecondBufferSlot { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct ThirdBufferSlot { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct FourthBufferSlot { }
-internal struct FirstAllocator { }
-internal struct SecondAllocator { }
-internal struct ThirdAllocator { }
+internal struct FirstBufferSlotAllocator { }
+internal struct SecondBufferSlotAllocator { }
+internal struct ThirdBufferSlotAllocator { }
 internal struct FirstDisposable { }
 internal struct SecondDisposable { }
 internal struct ThirdDisposable { }
@@ -120,7 +120,7 @@ internal struct SeventhDisposable { }
 internal unsafe struct NativeCurveArray { internal CurveHandle* First, Last, End; }
 internal unsafe struct NativeCurveList { internal GCurve** First, Last, End; }
 internal unsafe struct NativeElementIdArray { internal ElementId* First, Last, End; }
-internal unsafe struct NativeHandleThree { internal SketchedStairsCurveData** First, Last, End; }
+internal unsafe struct NativeSketchedStairsCurveDataList { internal SketchedStairsCurveData** First, Last, End; }
 internal unsafe struct NativeStairsConnectionList { internal StairsLogicJoin* First, Last, End; }
 internal unsafe struct IteratorSource { internal StairsPathElement** First, Last, End; }
 

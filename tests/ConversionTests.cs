@@ -302,7 +302,7 @@ public unsafe class ConversionTests
 
         SketchedStairsCurveData* data = Native.New<SketchedStairsCurveData>();
         IList<SketchedStairsCurveDataProxy> dataList = new List<SketchedStairsCurveDataProxy> { new SketchedStairsCurveDataProxy(data, false) };
-        NativeHandleThree dataNative = default;
+        NativeSketchedStairsCurveDataList dataNative = default;
         Module1.MarshalSketchedStairsCurveDataListToNative(ref dataList, &dataNative, null);
 
         StairsPathElement* p1 = Native.New<StairsPathElement>(), p2 = Native.New<StairsPathElement>();
@@ -342,7 +342,7 @@ public unsafe class ConversionTests
         IList<StairsPathProxy> pathsBack = null;
         IList<StairsComponentConnectionProxy> joinsBack = null;
         IList<SketchedStairsCurveDataProxy> emptyData = new List<SketchedStairsCurveDataProxy>();
-        NativeHandleThree dataNative = new NativeHandleThree { First = (SketchedStairsCurveData**)0x10 };
+        NativeSketchedStairsCurveDataList dataNative = new NativeSketchedStairsCurveDataList { First = (SketchedStairsCurveData**)0x10 };
 
         Module1.ConvertCurveListFromNative(&curves, ref curvesBack);
         Module1.ConvertElementIdArrayFromNative(&ids, ref idsBack);

@@ -217,10 +217,10 @@ public unsafe class OwnershipTests
 
         APIUnmanagedBoxes.NativeTypeBoxHandle box = default, boxCopy = default;
         Module1.CreateTypeHandle(&box, typeof(int));
-        Module1.AssignAmq(&boxCopy, &box);
-        Module1.ReleaseAmq(&box);
+        Module1.AssignTypeBoxHandle(&boxCopy, &box);
+        Module1.ReleaseTypeBoxHandle(&box);
         Assert.Same(typeof(int), GCHandle.FromIntPtr(boxCopy.Handle).Target);
-        Module1.ReleaseAmq(&boxCopy);
+        Module1.ReleaseTypeBoxHandle(&boxCopy);
         Assert.Equal(0, boxCopy.Handle);
     }
 
@@ -247,7 +247,7 @@ public unsafe class OwnershipTests
         Assert.Equal(16, Module1.AlignSize(16, 8));
         ulong one = 1, two = 2;
         Assert.True(Module1.MaxPointer(&one, &two) == &two);
-        Assert.True(Module1.MaxUlongPointer(&one, &two) == &one);
+        Assert.True(Module1.MinPointer(&one, &two) == &one);
 
         var state = new std._Stop_state { Count = 1 };
         std.stop_token shared = new std.stop_token { State = &state }, empty = default, copy = default, emptyCopy = new std.stop_token { State = &state };
