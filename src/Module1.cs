@@ -646,7 +646,7 @@ internal partial class Module1
     /// The source slot is nulled so only h holds the pointer. The earlier content of h is
     /// overwritten, not released.
     /// </summary>
-    internal static unsafe std.pg* MoveAssignOnDetachedField(std.pg* h, std.np* _Right)
+    internal static unsafe std.OnDetachedFieldPtr* MoveAssignOnDetachedField(std.OnDetachedFieldPtr* h, std.SourceOnDetachedFieldPtr* _Right)
     {
         OnDetachedField.OnDetachedFieldConcept* ptr = *(OnDetachedField.OnDetachedFieldConcept**)_Right;
         *(long*)_Right = 0L;
@@ -654,7 +654,7 @@ internal partial class Module1
         return h;
     }
 
-    internal static unsafe std.np* ResetNp(std.np* h, void* _0)
+    internal static unsafe std.SourceOnDetachedFieldPtr* ResetSourceOnDetachedFieldPtr(std.SourceOnDetachedFieldPtr* h, void* _0)
     {
         *(long*)h = 0L;
         return h;
@@ -676,7 +676,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasValue(std.pg* h)
+    internal static unsafe bool HasValue(std.OnDetachedFieldPtr* h)
     {
         byte ptr;
         if (*(long*)h == 0L)
@@ -691,24 +691,24 @@ internal partial class Module1
         return b != 0;
     }
 
-    internal static unsafe OnDetachedField.OnDetachedFieldConcept* GetPointer(std.pg* h)
+    internal static unsafe OnDetachedField.OnDetachedFieldConcept* GetPointer(std.OnDetachedFieldPtr* h)
     {
         return *(OnDetachedField.OnDetachedFieldConcept**)h;
     }
 
-    internal static unsafe void ResetSj(std.sj* h)
+    internal static unsafe void ResetCharStringPair(std.CharStringPair* h)
     {
     }
 
-    internal static unsafe void ResetSk(std.sk* h)
+    internal static unsafe void ResetCharStringValue(std.CharStringValue* h)
     {
     }
 
-    internal static unsafe void ResetSl(std.sl* h)
+    internal static unsafe void ResetSbyteStringPair(std.SbyteStringPair* h)
     {
     }
 
-    internal static unsafe void ResetQy(std.qy* h)
+    internal static unsafe void ResetSbyteStringValue(std.SbyteStringValue* h)
     {
     }
 
@@ -729,7 +729,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.uv* IdentityUv(std.uv* _Arg)
+    internal static unsafe std.SourceOnDetachedFieldDeleter* IdentitySourceOnDetachedFieldDeleter(std.SourceOnDetachedFieldDeleter* _Arg)
     {
         return _Arg;
     }
@@ -737,7 +737,7 @@ internal partial class Module1
     /// <summary>
     /// _Val1 is ignored; only the pointer read from _ is stored.
     /// </summary>
-    internal static unsafe std.uw* ConstructPairOneThen(std.uw* h, std._One_then_variadic_args_t __unnamed000, std.uv* _Val1, OnDetachedField.OnDetachedFieldConcept** _)
+    internal static unsafe std.OnDetachedFieldPtrPair* ConstructPairOneThen(std.OnDetachedFieldPtrPair* h, std._One_then_variadic_args_t __unnamed000, std.SourceOnDetachedFieldDeleter* _Val1, OnDetachedField.OnDetachedFieldConcept** _)
     {
         *(long*)h = *(long*)_;
         return h;
@@ -746,7 +746,7 @@ internal partial class Module1
     /// <summary>
     /// Starts the pair holding a null pointer.
     /// </summary>
-    internal static unsafe std.ux* ConstructZeroThen(std.ux* h, std._Zero_then_variadic_args_t _0)
+    internal static unsafe std.SourceOnDetachedFieldPtrPair* ConstructZeroThen(std.SourceOnDetachedFieldPtrPair* h, std._Zero_then_variadic_args_t _0)
     {
         *(long*)h = 0L;
         return h;
@@ -762,76 +762,76 @@ internal partial class Module1
         return (int*)_Source;
     }
 
-    internal static unsafe std.uj* IdentityUj(std.uj* _Arg)
+    internal static unsafe std.CharAllocator* IdentityCharAllocator(std.CharAllocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.op* IdentityOp(std.op* _Arg)
+    internal static unsafe std.SbyteAllocator* IdentitySbyteAllocator(std.SbyteAllocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.uu* CastUwToUu(std.uw* h)
+    internal static unsafe std.OnDetachedFieldDeleter* CastOnDetachedFieldPtrPairToDeleter(std.OnDetachedFieldPtrPair* h)
     {
-        return (std.uu*)h;
+        return (std.OnDetachedFieldDeleter*)h;
     }
 
-    internal static unsafe std.uv* CastUxToUv(std.ux* h)
+    internal static unsafe std.SourceOnDetachedFieldDeleter* CastSourceOnDetachedFieldPtrPairToDeleter(std.SourceOnDetachedFieldPtrPair* h)
     {
-        return (std.uv*)h;
+        return (std.SourceOnDetachedFieldDeleter*)h;
     }
 
     /// <summary>
     /// The pointer passes to the caller and the slot is left null.
     /// </summary>
-    internal static unsafe OnDetachedField.OnDetachedFieldConcept* ExtractOnDetachedField(std.np* h)
+    internal static unsafe OnDetachedField.OnDetachedFieldConcept* ExtractOnDetachedField(std.SourceOnDetachedFieldPtr* h)
     {
         OnDetachedField.OnDetachedFieldConcept* result = *(OnDetachedField.OnDetachedFieldConcept**)h;
         *(long*)h = 0L;
         return result;
     }
 
-    internal static unsafe std.uv* CastNpToUv(std.np* h)
+    internal static unsafe std.SourceOnDetachedFieldDeleter* CastSourceOnDetachedFieldPtrToDeleter(std.SourceOnDetachedFieldPtr* h)
     {
-        return (std.uv*)h;
+        return (std.SourceOnDetachedFieldDeleter*)h;
     }
 
-    internal static unsafe void ResetSkBxty(std.sk._Bxty* h)
-    {
-    }
-
-    internal static unsafe void ResetQyBxty(std.qy._Bxty* h)
+    internal static unsafe void ResetCharStringValueBxty(std.CharStringValue._Bxty* h)
     {
     }
 
-    internal static unsafe std.op* AssignOp(std.op* h, std.op* _Al)
+    internal static unsafe void ResetSbyteStringValueBxty(std.SbyteStringValue._Bxty* h)
+    {
+    }
+
+    internal static unsafe std.SbyteAllocator* AssignSbyteAllocator(std.SbyteAllocator* h, std.SbyteAllocator* _Al)
     {
         return h;
     }
 
-    internal static unsafe std.uj* CastLlToUj(std.ll* h)
+    internal static unsafe std.CharAllocator* CastCharStringToCharAllocator(std.CharString* h)
     {
-        return (std.uj*)h;
+        return (std.CharAllocator*)h;
     }
 
-    internal static unsafe std.op* CastBtToOp(std.bt* h)
+    internal static unsafe std.SbyteAllocator* CastSbyteStringToSbyteAllocator(std.SbyteString* h)
     {
-        return (std.op*)h;
+        return (std.SbyteAllocator*)h;
     }
 
-    internal static unsafe std.op* CastBtToOpAlt(std.bt* h)
+    internal static unsafe std.SbyteAllocator* CastSbyteStringToSbyteAllocatorAlt(std.SbyteString* h)
     {
-        return (std.op*)h;
+        return (std.SbyteAllocator*)h;
     }
 
-    internal static unsafe ulong GetMaxBt(std.bt* h)
+    internal static unsafe ulong GetMaxSbyteString(std.SbyteString* h)
     {
         return 9223372036854775807UL;
     }
 
     [SpecialName]
-    internal static unsafe std.op* AssignOpCopy(std.op* h, std.op* _0)
+    internal static unsafe std.SbyteAllocator* AssignSbyteAllocatorCopy(std.SbyteAllocator* h, std.SbyteAllocator* _0)
     {
         return h;
     }
@@ -855,12 +855,12 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe std.uj* AssignUj(std.uj* h, std.uj* _0)
+    internal static unsafe std.CharAllocator* AssignCharAllocator(std.CharAllocator* h, std.CharAllocator* _0)
     {
         return h;
     }
 
-    internal static unsafe std.uu* AssignUuFromUv(std.uu* h, std.uv* _0)
+    internal static unsafe std.OnDetachedFieldDeleter* AssignOnDetachedFieldDeleterFromSource(std.OnDetachedFieldDeleter* h, std.SourceOnDetachedFieldDeleter* _0)
     {
         return h;
     }
@@ -869,7 +869,7 @@ internal partial class Module1
     /// This uses the same terminator step as AllocateCharBuffer, counted in bytes. Example:
     /// capacity 15 allocates 16 bytes, and *_Capacity is 15 again on return.
     /// </summary>
-    internal static unsafe sbyte* AllocateSbyteBuffer(std.op* _Al, ulong* _Capacity)
+    internal static unsafe sbyte* AllocateSbyteBuffer(std.SbyteAllocator* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity = *(long*)_Capacity + 1;
         void* ptr = Module1.AllocateBuffer(*(ulong*)_Capacity);
@@ -887,7 +887,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.uj* IdentityUjArg(std.uj* _Arg)
+    internal static unsafe std.CharAllocator* IdentityCharAllocatorArg(std.CharAllocator* _Arg)
     {
         return _Arg;
     }
@@ -898,7 +898,7 @@ internal partial class Module1
     /// to ThrowBadArrayNewLength before the doubling, so the byte count cannot wrap. Example:
     /// capacity 7 becomes 8 chars, which is 16 bytes.
     /// </summary>
-    internal static unsafe char* AllocateCharBuffer(std.uj* _Al, ulong* _Capacity)
+    internal static unsafe char* AllocateCharBuffer(std.CharAllocator* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity = *(long*)_Capacity + 1;
         ulong ptr = *(ulong*)_Capacity;
@@ -921,7 +921,7 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe std.op* IdentityOpArg(std.op* _Arg)
+    internal static unsafe std.SbyteAllocator* IdentitySbyteAllocatorArg(std.SbyteAllocator* _Arg)
     {
         return _Arg;
     }
@@ -941,7 +941,7 @@ internal partial class Module1
         return 9223372036854775807L;
     }
 
-    internal static unsafe std.sk* IdentitySk(std.sk* _Val)
+    internal static unsafe std.CharStringValue* IdentityCharStringValue(std.CharStringValue* _Val)
     {
         return _Val;
     }
@@ -951,7 +951,7 @@ internal partial class Module1
         *(long*)_Obj = *(long*)h;
     }
 
-    internal static unsafe std.qy* IdentityQy(std.qy* _Val)
+    internal static unsafe std.SbyteStringValue* IdentitySbyteStringValue(std.SbyteStringValue* _Val)
     {
         return _Val;
     }
@@ -961,60 +961,60 @@ internal partial class Module1
         *(long*)_Obj = *(long*)h;
     }
 
-    internal static unsafe std.uj* CastSjToUj(std.sj* h)
+    internal static unsafe std.CharAllocator* CastCharStringPairToCharAllocator(std.CharStringPair* h)
     {
-        return (std.uj*)h;
+        return (std.CharAllocator*)h;
     }
 
-    internal static unsafe void ResetSkBxtyPtr(std.sk._Bxty* h)
-    {
-    }
-
-    internal static unsafe void ResetSkPtr(std.sk* h)
+    internal static unsafe void ResetCharStringValueBxtyPtr(std.CharStringValue._Bxty* h)
     {
     }
 
-    internal static unsafe std.uj* AssignUjAlloc(std.uj* h, std.uj* _0)
+    internal static unsafe void ResetCharStringValuePtr(std.CharStringValue* h)
+    {
+    }
+
+    internal static unsafe std.CharAllocator* AssignCharAllocatorAlloc(std.CharAllocator* h, std.CharAllocator* _0)
     {
         return h;
     }
 
-    internal static unsafe std.op* CastSlToOp(std.sl* h)
+    internal static unsafe std.SbyteAllocator* CastSbyteStringPairToSbyteAllocator(std.SbyteStringPair* h)
     {
-        return (std.op*)h;
+        return (std.SbyteAllocator*)h;
     }
 
-    internal static unsafe std.op* CastSlToOpAlt(std.sl* h)
+    internal static unsafe std.SbyteAllocator* CastSbyteStringPairToSbyteAllocatorAlt(std.SbyteStringPair* h)
     {
-        return (std.op*)h;
+        return (std.SbyteAllocator*)h;
     }
 
-    internal static unsafe void ResetQyBxtyPtr(std.qy._Bxty* h)
-    {
-    }
-
-    internal static unsafe void ResetQyPtr(std.qy* h)
+    internal static unsafe void ResetSbyteStringValueBxtyPtr(std.SbyteStringValue._Bxty* h)
     {
     }
 
-    internal static unsafe ulong GetMaxOp(std.op* _0)
+    internal static unsafe void ResetSbyteStringValuePtr(std.SbyteStringValue* h)
+    {
+    }
+
+    internal static unsafe ulong GetMaxSbyteAllocator(std.SbyteAllocator* _0)
     {
         return 18446744073709551615UL;
     }
 
-    internal static unsafe std.uj* CastLlToUjAlt(std.ll* h)
+    internal static unsafe std.CharAllocator* CastCharStringToCharAllocatorAlt(std.CharString* h)
     {
-        return (std.uj*)h;
+        return (std.CharAllocator*)h;
     }
 
-    internal static unsafe void AssignLl(std.ll* h, std.ll* _Right)
+    internal static unsafe void AssignCharString(std.CharString* h, std.CharString* _Right)
     {
     }
 
     /// <summary>
     /// One less than long.MaxValue, unlike the other limits here.
     /// </summary>
-    internal static unsafe ulong GetMaxLl(std.ll* h)
+    internal static unsafe ulong GetMaxCharString(std.CharString* h)
     {
         return 9223372036854775806UL;
     }
@@ -1023,21 +1023,21 @@ internal partial class Module1
     /// The freed size must equal what AllocateCharBuffer requested, (capacity + 1) * 2. For
     /// capacity 7 that is 16 bytes.
     /// </summary>
-    internal static unsafe void DeallocateCharBuffer(std.uj* _Al, char* _Old_ptr, ulong _Capacity)
+    internal static unsafe void DeallocateCharBuffer(std.CharAllocator* _Al, char* _Old_ptr, ulong _Capacity)
     {
         void* ptr = _Old_ptr;
         ulong num = (_Capacity + 1) * 2UL;
         Module1.DeallocateBuffer(ptr, num);
     }
 
-    internal static unsafe void AssignBt(std.bt* h, std.bt* _Right)
+    internal static unsafe void AssignSbyteString(std.SbyteString* h, std.SbyteString* _Right)
     {
     }
 
     /// <summary>
     /// Frees capacity + 1 bytes, matching AllocateSbyteBuffer.
     /// </summary>
-    internal static unsafe void DeallocateSbyteBuffer(std.op* _Al, sbyte* _Old_ptr, ulong _Capacity)
+    internal static unsafe void DeallocateSbyteBuffer(std.SbyteAllocator* _Al, sbyte* _Old_ptr, ulong _Capacity)
     {
         void* ptr = _Old_ptr;
         ulong count = _Capacity + 1;
@@ -1059,7 +1059,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe sbyte* AllocateSbyteCount(std.op* _Al, ulong* _Count)
+    internal static unsafe sbyte* AllocateSbyteCount(std.SbyteAllocator* _Al, ulong* _Count)
     {
         return (sbyte*)Module1.AllocateBuffer(*(ulong*)_Count);
     }
@@ -1084,7 +1084,7 @@ internal partial class Module1
     /// Same guard as AllocateChars. No terminator slot is added, so _Count must already include one
     /// if it is needed.
     /// </summary>
-    internal static unsafe char* AllocateCharCount(std.uj* _Al, ulong* _Count)
+    internal static unsafe char* AllocateCharCount(std.CharAllocator* _Al, ulong* _Count)
     {
         ulong ptr = *(ulong*)_Count;
         if (ptr > 9223372036854775807UL)
@@ -1135,15 +1135,15 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe std.uj* CastSjToUjAlt(std.sj* h)
+    internal static unsafe std.CharAllocator* CastCharStringPairToCharAllocatorAlt(std.CharStringPair* h)
     {
-        return (std.uj*)h;
+        return (std.CharAllocator*)h;
     }
 
     /// <summary>
     /// This limit keeps count * 2 within ulong: long.MaxValue * 2 is 0xFFFFFFFFFFFFFFFE.
     /// </summary>
-    internal static unsafe ulong GetMaxUj(std.uj* _0)
+    internal static unsafe ulong GetMaxCharAllocator(std.CharAllocator* _0)
     {
         return 9223372036854775807UL;
     }
@@ -1162,7 +1162,7 @@ internal partial class Module1
     /// Unlike DeallocateCharBuffer, no terminator is added here. _Count is the exact number of
     /// chars, freed as _Count * 2 bytes, matching AllocateChars or AllocateCharCount.
     /// </summary>
-    internal static unsafe void DeallocateChars(std.uj* h, char* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateChars(std.CharAllocator* h, char* _Ptr, ulong _Count)
     {
         void* ptr = _Ptr;
         ulong num = _Count * 2UL;
@@ -1173,7 +1173,7 @@ internal partial class Module1
     /// Frees exactly _Count bytes with no terminator, matching AllocateSbytes or
     /// AllocateSbyteCount.
     /// </summary>
-    internal static unsafe void DeallocateSbytes(std.op* h, sbyte* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateSbytes(std.SbyteAllocator* h, sbyte* _Ptr, ulong _Count)
     {
         void* ptr = _Ptr;
         ulong count = _Count;
@@ -1193,7 +1193,7 @@ internal partial class Module1
         return Module1.@new(_Bytes);
     }
 
-    internal static unsafe char* AllocateChars(std.uj* h, ulong _Count)
+    internal static unsafe char* AllocateChars(std.CharAllocator* h, ulong _Count)
     {
         if (_Count > 9223372036854775807UL)
         {
@@ -1202,7 +1202,7 @@ internal partial class Module1
         return (char*)Module1.AllocateBuffer(_Count * 2UL);
     }
 
-    internal static unsafe sbyte* AllocateSbytes(std.op* h, ulong _Count)
+    internal static unsafe sbyte* AllocateSbytes(std.SbyteAllocator* h, ulong _Count)
     {
         return (sbyte*)Module1.AllocateBuffer(_Count);
     }

@@ -244,20 +244,22 @@ namespace std
     internal unsafe struct _Iterator_base12 { internal void* Proxy; }
     internal struct _One_then_variadic_args_t { }
     internal struct _Zero_then_variadic_args_t { }
-    internal struct bt { }
-    internal struct ll { }
-    internal unsafe struct np { internal void* Pointer; }
-    internal struct op { }
-    internal unsafe struct pg { internal void* Pointer; }
-    internal struct qy { internal struct _Bxty { } }
-    internal struct sj { }
-    internal struct sk { internal struct _Bxty { } }
-    internal struct sl { }
-    internal struct uj { }
-    internal unsafe struct uu { internal void* Pointer; }
-    internal unsafe struct uv { internal void* Pointer; }
-    internal unsafe struct uw { internal void* Pointer; }
-    internal unsafe struct ux { internal void* Pointer; }
+    // Strings and their allocators (Sbyte: C++ char, Char: wchar_t), and the owning pointers of
+    // an OnDetachedFieldConcept with their deleters.
+    internal struct CharAllocator { }
+    internal struct CharString { }
+    internal struct CharStringPair { }
+    internal struct CharStringValue { internal struct _Bxty { } }
+    internal struct SbyteAllocator { }
+    internal struct SbyteString { }
+    internal struct SbyteStringPair { }
+    internal struct SbyteStringValue { internal struct _Bxty { } }
+    internal unsafe struct OnDetachedFieldPtr { internal void* Pointer; }
+    internal unsafe struct OnDetachedFieldPtrPair { internal void* Pointer; }
+    internal unsafe struct OnDetachedFieldDeleter { internal void* Pointer; }
+    internal unsafe struct SourceOnDetachedFieldPtr { internal void* Pointer; }
+    internal unsafe struct SourceOnDetachedFieldPtrPair { internal void* Pointer; }
+    internal unsafe struct SourceOnDetachedFieldDeleter { internal void* Pointer; }
     internal struct va { }
     internal struct vd { }
     internal struct vf { }
