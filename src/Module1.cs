@@ -161,9 +161,9 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe ATL.CFileTimeSpan* AssignFileTimeSpan(ATL.CFileTimeSpan* h, ATL.CFileTimeSpan* @span)
+    internal static unsafe ATL.CFileTimeSpan* AssignFileTimeSpan(ATL.CFileTimeSpan* h, ATL.CFileTimeSpan* span)
     {
-        *(long*)h = *(long*)@span;
+        *(long*)h = *(long*)span;
         return h;
     }
 
@@ -243,7 +243,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyExceptionPtr(std.exception_ptr* h)
     {
-        Module1.__ExceptionPtrDestroy((void*)h);
+        Module1.__ExceptionPtrDestroy(h);
     }
 
     [SpecialName]
@@ -678,17 +678,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool HasValue(std.OnDetachedFieldPtr* h)
     {
-        byte ptr;
-        if (*(long*)h == 0L)
-        {
-            ptr = 0;
-        }
-        else
-        {
-            ptr = 1;
-        }
-        byte b = ptr;
-        return b != 0;
+        return *(long*)h != 0L;
     }
 
     internal static unsafe OnDetachedField.OnDetachedFieldConcept* GetPointer(std.OnDetachedFieldPtr* h)
@@ -827,7 +817,7 @@ internal partial class Module1
 
     internal static unsafe ulong GetMaxSbyteString(std.SbyteString* h)
     {
-        return 9223372036854775807UL;
+        return long.MaxValue;
     }
 
     [SpecialName]
@@ -871,15 +861,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe sbyte* AllocateSbyteBuffer(std.SbyteAllocator* _Al, ulong* _Capacity)
     {
-        *(long*)_Capacity = *(long*)_Capacity + 1;
-        void* ptr = Module1.AllocateBuffer(*(ulong*)_Capacity);
-        *(long*)_Capacity = *(long*)_Capacity - 1;
+        *_Capacity += 1;
+        void* ptr = Module1.AllocateBuffer(*_Capacity);
+        *_Capacity -= 1;
         return (sbyte*)ptr;
     }
 
     internal static unsafe void AssignSbytePtr(sbyte** _Obj, sbyte** h)
     {
-        *(long*)_Obj = *(long*)h;
+        *_Obj = *h;
     }
 
     internal static unsafe OnDetachedField.OnDetachedFieldConcept** IdentityOnDetachedPtr(OnDetachedField.OnDetachedFieldConcept** _Arg)
@@ -900,20 +890,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* AllocateCharBuffer(std.CharAllocator* _Al, ulong* _Capacity)
     {
-        *(long*)_Capacity = *(long*)_Capacity + 1;
-        ulong ptr = *(ulong*)_Capacity;
-        if (ptr > 9223372036854775807UL)
+        *_Capacity += 1;
+        ulong count = *_Capacity;
+        if (count > long.MaxValue)
         {
             Module1.ThrowBadArrayNewLength();
         }
-        void* ptr2 = Module1.AllocateBuffer(ptr * 2UL);
-        *(long*)_Capacity = *(long*)_Capacity - 1;
-        return (char*)ptr2;
+        void* ptr = Module1.AllocateBuffer(count * 2UL);
+        *_Capacity -= 1;
+        return (char*)ptr;
     }
 
     internal static unsafe void AssignCharPtr(char** _Obj, char** h)
     {
-        *(long*)_Obj = *(long*)h;
+        *_Obj = *h;
     }
 
     internal static unsafe char* IdentityCharPtr(char* _Ptr)
@@ -938,7 +928,7 @@ internal partial class Module1
 
     internal static long GetLongMax()
     {
-        return 9223372036854775807L;
+        return long.MaxValue;
     }
 
     internal static unsafe std.CharStringValue* IdentityCharStringValue(std.CharStringValue* _Val)
@@ -948,7 +938,7 @@ internal partial class Module1
 
     internal static unsafe void AssignCharPointer(char** _Obj, char** h)
     {
-        *(long*)_Obj = *(long*)h;
+        *_Obj = *h;
     }
 
     internal static unsafe std.SbyteStringValue* IdentitySbyteStringValue(std.SbyteStringValue* _Val)
@@ -958,7 +948,7 @@ internal partial class Module1
 
     internal static unsafe void AssignSbytePointer(sbyte** _Obj, sbyte** h)
     {
-        *(long*)_Obj = *(long*)h;
+        *_Obj = *h;
     }
 
     internal static unsafe std.CharAllocator* CastCharStringPairToCharAllocator(std.CharStringPair* h)
@@ -999,7 +989,7 @@ internal partial class Module1
 
     internal static unsafe ulong GetMaxSbyteAllocator(std.SbyteAllocator* _0)
     {
-        return 18446744073709551615UL;
+        return ulong.MaxValue;
     }
 
     internal static unsafe std.CharAllocator* CastCharStringToCharAllocatorAlt(std.CharString* h)
@@ -1016,7 +1006,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ulong GetMaxCharString(std.CharString* h)
     {
-        return 9223372036854775806UL;
+        return long.MaxValue - 1;
     }
 
     /// <summary>
@@ -1025,9 +1015,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateCharBuffer(std.CharAllocator* _Al, char* _Old_ptr, ulong _Capacity)
     {
-        void* ptr = _Old_ptr;
-        ulong num = (_Capacity + 1) * 2UL;
-        Module1.DeallocateBuffer(ptr, num);
+        Module1.DeallocateBuffer(_Old_ptr, (_Capacity + 1) * 2UL);
     }
 
     internal static unsafe void AssignSbyteString(std.SbyteString* h, std.SbyteString* _Right)
@@ -1039,19 +1027,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateSbyteBuffer(std.SbyteAllocator* _Al, sbyte* _Old_ptr, ulong _Capacity)
     {
-        void* ptr = _Old_ptr;
-        ulong count = _Capacity + 1;
-        Module1.DeallocateBuffer(ptr, count);
+        Module1.DeallocateBuffer(_Old_ptr, _Capacity + 1);
     }
 
     internal static unsafe void CopySbyte(sbyte* _Left, sbyte* _Right)
     {
-        *(sbyte*)_Left = *(sbyte*)_Right;
+        *_Left = *_Right;
     }
 
     internal static unsafe void CopyChar(char* _Left, char* _Right)
     {
-        *(ushort*)_Left = *(ushort*)_Right;
+        *_Left = *_Right;
     }
 
     internal static unsafe sbyte** IdentitySbytePtrPtr(sbyte** _Arg)
@@ -1061,7 +1047,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* AllocateSbyteCount(std.SbyteAllocator* _Al, ulong* _Count)
     {
-        return (sbyte*)Module1.AllocateBuffer(*(ulong*)_Count);
+        return (sbyte*)Module1.AllocateBuffer(*_Count);
     }
 
     internal static unsafe sbyte** IdentitySbytePtrPtrVal(sbyte** _Val)
@@ -1076,7 +1062,7 @@ internal partial class Module1
 
     internal static unsafe sbyte** AssignSbytePtrPtr(sbyte** _Location, sbyte** h)
     {
-        *(long*)_Location = *(long*)h;
+        *_Location = *h;
         return _Location;
     }
 
@@ -1086,12 +1072,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* AllocateCharCount(std.CharAllocator* _Al, ulong* _Count)
     {
-        ulong ptr = *(ulong*)_Count;
-        if (ptr > 9223372036854775807UL)
+        ulong count = *_Count;
+        if (count > long.MaxValue)
         {
             Module1.ThrowBadArrayNewLength();
         }
-        return (char*)Module1.AllocateBuffer(ptr * 2UL);
+        return (char*)Module1.AllocateBuffer(count * 2UL);
     }
 
     internal static unsafe char** IdentityCharPtrPtr(char** _Val)
@@ -1106,7 +1092,7 @@ internal partial class Module1
 
     internal static unsafe char** AssignCharPtrPtr(char** _Location, char** h)
     {
-        *(long*)_Location = *(long*)h;
+        *_Location = *h;
         return _Location;
     }
 
@@ -1117,13 +1103,13 @@ internal partial class Module1
 
     internal static unsafe char** AssignCharPtrPtr2(char** _Location, char** h)
     {
-        *(long*)_Location = *(long*)h;
+        *_Location = *h;
         return _Location;
     }
 
     internal static unsafe sbyte** AssignSbytePtrPtr2(sbyte** _Location, sbyte** h)
     {
-        *(long*)_Location = *(long*)h;
+        *_Location = *h;
         return _Location;
     }
 
@@ -1145,17 +1131,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ulong GetMaxCharAllocator(std.CharAllocator* _0)
     {
-        return 9223372036854775807UL;
+        return long.MaxValue;
     }
 
     internal static unsafe void CopySbyte2(sbyte* _Left, sbyte* _Right)
     {
-        *(sbyte*)_Left = *(sbyte*)_Right;
+        *_Left = *_Right;
     }
 
     internal static unsafe void CopyChar2(char* _Left, char* _Right)
     {
-        *(ushort*)_Left = *(ushort*)_Right;
+        *_Left = *_Right;
     }
 
     /// <summary>
@@ -1164,9 +1150,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateChars(std.CharAllocator* h, char* _Ptr, ulong _Count)
     {
-        void* ptr = _Ptr;
-        ulong num = _Count * 2UL;
-        Module1.DeallocateBuffer(ptr, num);
+        Module1.DeallocateBuffer(_Ptr, _Count * 2UL);
     }
 
     /// <summary>
@@ -1175,9 +1159,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateSbytes(std.SbyteAllocator* h, sbyte* _Ptr, ulong _Count)
     {
-        void* ptr = _Ptr;
-        ulong count = _Count;
-        Module1.DeallocateBuffer(ptr, count);
+        Module1.DeallocateBuffer(_Ptr, _Count);
     }
 
     internal static unsafe void* AllocateBuffer(ulong _Bytes)
@@ -1195,7 +1177,7 @@ internal partial class Module1
 
     internal static unsafe char* AllocateChars(std.CharAllocator* h, ulong _Count)
     {
-        if (_Count > 9223372036854775807UL)
+        if (_Count > long.MaxValue)
         {
             Module1.ThrowBadArrayNewLength();
         }
@@ -1213,7 +1195,7 @@ internal partial class Module1
     /// </summary>
     internal static ulong GetMaxCharBytes(ulong _Count)
     {
-        if (_Count > 9223372036854775807UL)
+        if (_Count > long.MaxValue)
         {
             Module1.ThrowBadArrayNewLength();
         }
@@ -1274,21 +1256,21 @@ internal partial class Module1
     /// With bit 1 clear only DestroyBalusterInfo runs and the memory stays with the caller. Once
     /// freed, the returned pointer must not be dereferenced.
     /// </summary>
-    internal unsafe static void* DeleteBalusterInfo(BalusterInfo* h, uint @flags)
+    internal unsafe static void* DeleteBalusterInfo(BalusterInfo* h, uint flags)
     {
         DestroyBalusterInfo(h);
-        if ((@flags & 1) != 0)
+        if ((flags & 1) != 0)
         {
-            if ((@flags & 4) == 0)
+            if ((flags & 4) == 0)
             {
                 FreeBalusterInfo(h);
             }
             else
             {
-                delete((void*)h, (ulong)120);
+                delete(h, 120UL);
             }
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1310,21 +1292,21 @@ internal partial class Module1
     /// <summary>
     /// Same flag scheme as DeleteBalusterInfo, with a 72-byte sized delete.
     /// </summary>
-    internal unsafe static void* DeleteBalusterPattern(BalusterPattern* h, uint @flags)
+    internal unsafe static void* DeleteBalusterPattern(BalusterPattern* h, uint flags)
     {
         DestroyBalusterPattern(h);
-        if ((@flags & 1) != 0)
+        if ((flags & 1) != 0)
         {
-            if ((@flags & 4) == 0)
+            if ((flags & 4) == 0)
             {
                 FreeBalusterPattern(h);
             }
             else
             {
-                delete((void*)h, (ulong)72);
+                delete(h, 72UL);
             }
         }
-        return (void*)h;
+        return h;
     }
 
     internal unsafe static void ConvertBalusterPatternToManaged(BalusterPattern* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.BalusterPatternProxy managedObj)
@@ -1342,21 +1324,21 @@ internal partial class Module1
     /// <summary>
     /// Same flag scheme as DeleteBalusterInfo, with a 64-byte sized delete.
     /// </summary>
-    internal unsafe static void* DeletePostPattern(PostPattern* h, uint @flags)
+    internal unsafe static void* DeletePostPattern(PostPattern* h, uint flags)
     {
         DestroyPostPattern(h);
-        if ((@flags & 1) != 0)
+        if ((flags & 1) != 0)
         {
-            if ((@flags & 4) == 0)
+            if ((flags & 4) == 0)
             {
                 FreePostPattern(h);
             }
             else
             {
-                delete((void*)h, (ulong)64);
+                delete(h, 64UL);
             }
         }
-        return (void*)h;
+        return h;
     }
 
     internal unsafe static void ConvertPostPatternToManaged(PostPattern* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.PostPatternProxy managedObj)
@@ -1374,21 +1356,21 @@ internal partial class Module1
     /// <summary>
     /// Same flag scheme as DeleteBalusterInfo, with a 40-byte sized delete.
     /// </summary>
-    internal unsafe static void* DeleteBalusterPlacement(BalusterPlacement* h, uint @flags)
+    internal unsafe static void* DeleteBalusterPlacement(BalusterPlacement* h, uint flags)
     {
         DestroyBalusterPlacement(h);
-        if ((@flags & 1) != 0)
+        if ((flags & 1) != 0)
         {
-            if ((@flags & 4) == 0)
+            if ((flags & 4) == 0)
             {
                 FreeBalusterPlacement(h);
             }
             else
             {
-                delete((void*)h, (ulong)40);
+                delete(h, 40UL);
             }
         }
-        return (void*)h;
+        return h;
     }
 
     internal unsafe static void ConvertBalusterPlacementToManaged(BalusterPlacement* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.BalusterPlacementProxy managedObj)
@@ -1418,41 +1400,41 @@ internal partial class Module1
     /// <summary>
     /// Same flag scheme as DeleteBalusterInfo, with a 72-byte sized delete.
     /// </summary>
-    internal unsafe static void* DeleteNonContinuousRailInfo(NonContinuousRailInfo* h, uint @flags)
+    internal unsafe static void* DeleteNonContinuousRailInfo(NonContinuousRailInfo* h, uint flags)
     {
         DestroyNonContinuousRailInfo(h);
-        if ((@flags & 1) != 0)
+        if ((flags & 1) != 0)
         {
-            if ((@flags & 4) == 0)
+            if ((flags & 4) == 0)
             {
                 FreeNonContinuousRailInfo(h);
             }
             else
             {
-                delete((void*)h, (ulong)72);
+                delete(h, 72UL);
             }
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
     /// Same flag scheme as DeleteBalusterInfo, with a 40-byte sized delete.
     /// </summary>
-    internal unsafe static void* DeleteNonContinuousRailStructure(NonContinuousRailStructure* h, uint @flags)
+    internal unsafe static void* DeleteNonContinuousRailStructure(NonContinuousRailStructure* h, uint flags)
     {
         DestroyNonContinuousRailStructure(h);
-        if ((@flags & 1) != 0)
+        if ((flags & 1) != 0)
         {
-            if ((@flags & 4) == 0)
+            if ((flags & 4) == 0)
             {
                 FreeNonContinuousRailStructure(h);
             }
             else
             {
-                delete((void*)h, (ulong)40);
+                delete(h, 40UL);
             }
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
