@@ -14,7 +14,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (GCurve*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APIGCurveProxyTypeConverter::ManagedToNative";
@@ -104,7 +104,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (StairsElement*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APIStairsElementProxyTypeConverter::ManagedToNative";
@@ -123,7 +123,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (ADocument*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APIADocumentProxyTypeConverter::ManagedToNative";
@@ -142,7 +142,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (Pick*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APIPickProxyTypeConverter::ManagedToNative";
@@ -167,11 +167,11 @@ internal partial class Module1
             // Bit 4 set selects the sized delete, so the 128-byte size passed there has to match
             // the allocation size of a StairsLogicJoin.
             if ((flags & 4u) == 0u)
-                FreeNativeMemory((void*)@this);
+                FreeNativeMemory(@this);
             else
-                delete((void*)@this, 128ul);
+                delete(@this, 128ul);
         }
-        return (void*)@this;
+        return @this;
     }
 
     internal static unsafe void ConvertCurveLoopToNative(Autodesk.Revit.Proxy.DB.CurveLoopProxy managedObj, CurveLoop** nativeObj, Autodesk.Revit.Proxy.ManagedProxyToNativeParameter convParam)
@@ -182,7 +182,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (CurveLoop*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APICurveLoopProxyTypeConverter::ManagedToNative";
@@ -201,7 +201,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (SketchedStairsCurveData*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APISketchedStairsCurveDataProxyTypeConverter::ManagedToNative";
@@ -247,7 +247,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (GLine*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APIGLineProxyTypeConverter::ManagedToNative";
@@ -266,7 +266,7 @@ internal partial class Module1
             {
                 if (convParam.Option == Autodesk.Revit.Proxy.ManagedProxyToNativeOption.ReplaceNullWithEmpty)
                 {
-                    *nativeObj = (StairsRun*)0;
+                    *nativeObj = null;
                     return;
                 }
                 const string cppParam1 = "APIStairsRunProxyTypeConverter::ManagedToNative";
@@ -291,8 +291,8 @@ internal partial class Module1
     {
         DestructSketchedStairsCurveData(@this);
         if ((flags & 1u) != 0u)
-            delete((void*)@this, 40ul);
-        return (void*)@this;
+            delete(@this, 40ul);
+        return @this;
     }
 
     internal static unsafe object StairsEditScopeProxy_StairsEditScope_Creator(StairsEditScope* pNativeObj, bool owned)

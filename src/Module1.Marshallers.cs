@@ -67,7 +67,7 @@ internal partial class Module1
 	{
 		// A handle counts as null when its first 8 bytes, the stored pointer, are zero. The second
 		// parameter is never read.
-		return (byte)((*(long*)x == 0L) ? 1 : 0) != 0;
+		return *(long*)x == 0L;
 	}
 
 	internal static unsafe void MarshalStairsLandingToManaged(
@@ -92,7 +92,7 @@ internal partial class Module1
 	{
 		// An empty curve-loop handle becomes a null proxy. Only a non-empty handle is passed to
 		// the converter.
-		if ((byte)((*(long*)nativeObj == 0L) ? 1 : 0) != 0)
+		if (*(long*)nativeObj == 0L)
 		{
 			managedObj = null;
 		}
@@ -311,7 +311,7 @@ internal partial class Module1
 		CurveHandle* nativeObj,
 		ref CurveProxy managedObj)
 	{
-		if ((byte)((*(long*)nativeObj == 0L) ? 1 : 0) != 0)
+		if (*(long*)nativeObj == 0L)
 		{
 			managedObj = null;
 		}
@@ -371,7 +371,7 @@ internal partial class Module1
 		NativeSubelementHandle* x,
 		void* unused)
 	{
-		return (byte)((*(long*)x == 0L) ? 1 : 0) != 0;
+		return *(long*)x == 0L;
 	}
 
 	internal static unsafe void MarshalRailingPlacementPositionToNative(
@@ -401,7 +401,7 @@ internal partial class Module1
 		NativeSubelementHandle* nativeObj,
 		ref SubelementProxy managedObj)
 	{
-		if ((byte)((*(long*)nativeObj == 0L) ? 1 : 0) != 0)
+		if (*(long*)nativeObj == 0L)
 		{
 			managedObj = null;
 		}
@@ -430,7 +430,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseStairsLogicJoin(NativeStairsLogicJoinHandle* h)
 	{
 		StairsLogicJoin* ptr = (StairsLogicJoin*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			// The destructor has to run before the storage is freed; in reverse order it would
 			// touch freed memory.
@@ -453,7 +453,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseCurveLoopSlot(CurveLoopPointerHolder* h)
 	{
 		CurveLoop* ptr = (CurveLoop*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			DestroyCurveLoop(ptr);
 			FreeCurveLoop(ptr);
@@ -496,7 +496,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseCurveLoop(CurveLoopHandle* h)
 	{
 		CurveLoop* ptr = (CurveLoop*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			DestroyCurveLoop(ptr);
 			FreeCurveLoop(ptr);
@@ -535,7 +535,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseSpecialParameterValue(NativeSpecialParameterValueSlot* h)
 	{
 		SpecialParameterValue* ptr = (SpecialParameterValue*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			DestroySpecialParameterValue(ptr);
 			FreeSpecialParameterValue(ptr);
@@ -546,7 +546,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseDoubleParameterValue(DoubleParameterValueHolder* h)
 	{
 		DoubleParameterValue* ptr = (DoubleParameterValue*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			DestroyDoubleParameterValue(ptr);
 			FreeDoubleParameterValue(ptr);
@@ -582,7 +582,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseFailureMessage(FailureMessageHolder* h)
 	{
 		FailureMessage* ptr = (FailureMessage*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			DestroyFailureMessage(ptr);
 			// The size passed to delete must match the FailureMessage allocation;
@@ -619,7 +619,7 @@ internal partial class Module1
 	internal static unsafe void ReleasePick(NativePickHandle* h)
 	{
 		Pick* ptr = (Pick*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			DestroyPick(ptr);
 			FreePick(ptr);
@@ -637,7 +637,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseSubelement(NativeSubelementHandle* h)
 	{
 		Subelement* ptr = (Subelement*)(*(long*)h);
-		if ((nint)ptr != 0)
+		if (ptr != null)
 		{
 			DestroySubelement(ptr);
 			// This 32-byte size matches the one DisposeSubelement uses.

@@ -1027,9 +1027,9 @@ internal partial class Module1
         ReleaseLink((ProxyLink*)h);
         if ((flags & 1) != 0)
         {
-            delete((void*)h, 8u);
+            delete(h, 8u);
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1040,9 +1040,9 @@ internal partial class Module1
         ReleaseLink((ProxyLink*)h);
         if ((flags & 1) != 0)
         {
-            delete((void*)h, 8u);
+            delete(h, 8u);
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1053,9 +1053,9 @@ internal partial class Module1
         ReleaseLink((ProxyLink*)h);
         if ((flags & 1) != 0)
         {
-            delete((void*)h, 8u);
+            delete(h, 8u);
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1066,9 +1066,9 @@ internal partial class Module1
         ReleaseLink((ProxyLink*)h);
         if ((flags & 1) != 0)
         {
-            delete((void*)h, 8u);
+            delete(h, 8u);
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1079,9 +1079,9 @@ internal partial class Module1
         ReleaseLink((ProxyLink*)h);
         if ((flags & 1) != 0)
         {
-            delete((void*)h, 8u);
+            delete(h, 8u);
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1092,9 +1092,9 @@ internal partial class Module1
         ReleaseLink((ProxyLink*)h);
         if ((flags & 1) != 0)
         {
-            delete((void*)h, 8u);
+            delete(h, 8u);
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1105,9 +1105,9 @@ internal partial class Module1
         ReleaseLink((ProxyLink*)h);
         if ((flags & 1) != 0)
         {
-            delete((void*)h, 8u);
+            delete(h, 8u);
         }
-        return (void*)h;
+        return h;
     }
 
     /// <summary>
@@ -1270,7 +1270,7 @@ internal partial class Module1
     /// </summary>
     unsafe internal static void DeallocateThirdBufferSlots(ThirdBufferSlotAllocator* _Al, ThirdBufferSlot* _Ptr, ulong _Count)
     {
-        FreeBlock((void*)_Ptr);
+        FreeBlock(_Ptr);
     }
 
     /// <summary>
@@ -1284,7 +1284,7 @@ internal partial class Module1
 
     unsafe internal static void DeallocateSecondBufferSlots(SecondBufferSlotAllocator* _Al, SecondBufferSlot* _Ptr, ulong _Count)
     {
-        FreeBlock((void*)_Ptr);
+        FreeBlock(_Ptr);
     }
 
     unsafe internal static SecondBufferSlot* AllocateSecondBufferSlots(SecondBufferSlotAllocator* _Al, ulong _Count)
@@ -1294,7 +1294,7 @@ internal partial class Module1
 
     unsafe internal static void DeallocateFirstBufferSlots(FirstBufferSlotAllocator* _Al, FirstBufferSlot* _Ptr, ulong _Count)
     {
-        FreeBlock((void*)_Ptr);
+        FreeBlock(_Ptr);
     }
 
     unsafe internal static FirstBufferSlot* AllocateFirstBufferSlots(FirstBufferSlotAllocator* _Al, ulong _Count)
