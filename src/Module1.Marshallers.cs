@@ -15,7 +15,7 @@ internal partial class Module1
 		ADocument** nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		ConvertDocumentToNative(@managedObj, nativeObj, convParam);
+		ConvertDocumentToNative(managedObj, nativeObj, convParam);
 	}
 
 	internal static unsafe void MarshalLinkElementIdToNative(
@@ -38,7 +38,7 @@ internal partial class Module1
 		StairsNumberSystemReferenceOption.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalElementIdSetToNative(
@@ -48,7 +48,7 @@ internal partial class Module1
 		// The default tag value only selects the matching converter overload; its contents are
 		// never read.
 		_api_proxytype_tag_set h = default(_api_proxytype_tag_set);
-		ConvertElementIdSetFromNative(nativeObj, ref @managedObj, h);
+		ConvertElementIdSetFromNative(nativeObj, ref managedObj, h);
 	}
 
 	internal static unsafe void MarshalStairsComponentConnectionEndTypeToManaged(
@@ -74,7 +74,7 @@ internal partial class Module1
 		StairsLanding* nativeObj,
 		ref StairsLandingProxy managedObj)
 	{
-		MarshalStairsLandingFromNative(nativeObj, ref @managedObj, default);
+		MarshalStairsLandingFromNative(nativeObj, ref managedObj, default);
 	}
 
 	internal static unsafe void MarshalSketchedStairsCurveDataListToNative(
@@ -83,7 +83,7 @@ internal partial class Module1
 		ManagedProxyToNativeParameter convParam)
 	{
 		_api_proxytype_tag_arr h = default(_api_proxytype_tag_arr);
-		ConvertSketchedStairsCurveDataListToNative(ref @managedObj, nativeObj, convParam, h);
+		ConvertSketchedStairsCurveDataListToNative(ref managedObj, nativeObj, convParam, h);
 	}
 
 	internal static unsafe void MarshalCurveLoopToManaged(
@@ -98,7 +98,7 @@ internal partial class Module1
 		}
 		else
 		{
-			MarshalCurveLoopFromNativeUnchecked(nativeObj, ref @managedObj, default);
+			MarshalCurveLoopFromNativeUnchecked(nativeObj, ref managedObj, default);
 		}
 	}
 
@@ -107,7 +107,7 @@ internal partial class Module1
 		ref IList<StairsComponentConnectionProxy> managedObj)
 	{
 		_api_proxytype_tag_arr h = default(_api_proxytype_tag_arr);
-		ConvertStairsComponentConnectionListFromNative(nativeObj, ref @managedObj, h);
+		ConvertStairsComponentConnectionListFromNative(nativeObj, ref managedObj, h);
 	}
 
 	internal static unsafe void MarshalXYZToNative(
@@ -115,7 +115,7 @@ internal partial class Module1
 		XYZUtils.XYZ* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		MarshalXYZToNative(@managedObj, nativeObj, convParam, default);
+		MarshalXYZToNative(managedObj, nativeObj, convParam, default);
 	}
 
 	internal static unsafe void MarshalStairsTextOrientationToManaged(
@@ -130,14 +130,14 @@ internal partial class Module1
 		TextOrientation.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalStairsPathToManaged(
 		StairsPathElement* nativeObj,
 		ref StairsPathProxy managedObj)
 	{
-		MarshalStairsPathFromNative(nativeObj, ref @managedObj, default);
+		MarshalStairsPathFromNative(nativeObj, ref managedObj, default);
 	}
 
 	internal static unsafe void MarshalStairsPathListToNative(
@@ -145,7 +145,7 @@ internal partial class Module1
 		ref IList<StairsPathProxy> managedObj)
 	{
 		_api_proxytype_tag_arr h = default(_api_proxytype_tag_arr);
-		ConvertStairsPathListFromNative(nativeObj, ref @managedObj, h);
+		ConvertStairsPathListFromNative(nativeObj, ref managedObj, h);
 	}
 
 	internal static unsafe void MarshalStairsPathLineShapeAtCornerToManaged(
@@ -160,7 +160,7 @@ internal partial class Module1
 		LineShape.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalStairsPathDirectionToManaged(
@@ -189,7 +189,7 @@ internal partial class Module1
 		StairsRunLocationPathJustification.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalStairsRunToNative(
@@ -197,7 +197,7 @@ internal partial class Module1
 		StairsRun** nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		ConvertStairsRunToNative(@managedObj, nativeObj, convParam);
+		ConvertStairsRunToNative(managedObj, nativeObj, convParam);
 	}
 
 	internal static unsafe void MarshalLineToNative(
@@ -205,7 +205,7 @@ internal partial class Module1
 		GLine** nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		ConvertLineToNative(@managedObj, nativeObj, convParam);
+		ConvertLineToNative(managedObj, nativeObj, convParam);
 	}
 
 	internal static unsafe void MarshalCurveListToNative(
@@ -214,14 +214,14 @@ internal partial class Module1
 		ManagedProxyToNativeParameter convParam)
 	{
 		_api_proxytype_tag_arr h = default(_api_proxytype_tag_arr);
-		ConvertCurveListToNative(ref @managedObj, nativeObj, convParam, h);
+		ConvertCurveListToNative(ref managedObj, nativeObj, convParam, h);
 	}
 
 	internal static unsafe void MarshalStairsRunToManaged(
 		StairsRun* nativeObj,
 		ref StairsRunProxy managedObj)
 	{
-		MarshalStairsRunFromNative(nativeObj, ref @managedObj, default);
+		MarshalStairsRunFromNative(nativeObj, ref managedObj, default);
 	}
 
 	internal static unsafe void MarshalStairsUndersideSurfaceStyleToManaged(
@@ -236,7 +236,7 @@ internal partial class Module1
 		StairsUndersideSurfaceType.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalTreadNosingPositionToManaged(
@@ -251,7 +251,7 @@ internal partial class Module1
 		StairsNosingPlacement.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalRiserToTreadConnectionOptionToManaged(
@@ -266,7 +266,7 @@ internal partial class Module1
 		StairsRiserToTreadConnection.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalStairsEndConnectionTypeToManaged(
@@ -281,7 +281,7 @@ internal partial class Module1
 		StairsGeomUnjoinedEndCutStyle.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalStairsConstructionMethodToManaged(
@@ -296,7 +296,7 @@ internal partial class Module1
 		GCurve** nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		ConvertCurveToNative(@managedObj, nativeObj, convParam);
+		ConvertCurveToNative(managedObj, nativeObj, convParam);
 	}
 
 	internal static unsafe void MarshalSketchedCurveSlopeOptionToNative(
@@ -304,7 +304,7 @@ internal partial class Module1
 		SketchedCurveSlopeOption.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalCurveToManaged(
@@ -317,7 +317,7 @@ internal partial class Module1
 		}
 		else
 		{
-			MarshalCurveFromNativeUnchecked(nativeObj, ref @managedObj, default);
+			MarshalCurveFromNativeUnchecked(nativeObj, ref managedObj, default);
 		}
 	}
 
@@ -363,7 +363,7 @@ internal partial class Module1
 		HandRailPosition.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -379,7 +379,7 @@ internal partial class Module1
 		RailingPlacementPosition.Enum* nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		*(int*)nativeObj = (int)@managedObj;
+		*(int*)nativeObj = (int)managedObj;
 	}
 
 	internal static unsafe void MarshalCurveLoopToNative(
@@ -387,14 +387,14 @@ internal partial class Module1
 		CurveLoop** nativeObj,
 		ManagedProxyToNativeParameter convParam)
 	{
-		ConvertCurveLoopToNative(@managedObj, nativeObj, convParam);
+		ConvertCurveLoopToNative(managedObj, nativeObj, convParam);
 	}
 
 	internal static unsafe void MarshalRailingToManaged(
 		BaseRailing* nativeObj,
 		ref RailingProxy managedObj)
 	{
-		MarshalRailingFromNative(nativeObj, ref @managedObj, default);
+		MarshalRailingFromNative(nativeObj, ref managedObj, default);
 	}
 
 	internal static unsafe void MarshalSubelementToManaged(
@@ -407,7 +407,7 @@ internal partial class Module1
 		}
 		else
 		{
-			MarshalSubelementFromNativeUnchecked(nativeObj, ref @managedObj, default);
+			MarshalSubelementFromNativeUnchecked(nativeObj, ref managedObj, default);
 		}
 	}
 

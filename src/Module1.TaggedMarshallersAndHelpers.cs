@@ -68,7 +68,6 @@ internal partial class Module1
     unsafe internal static void MarshalNumberSystemDisplayRuleToNative(ref DBProxy.NumberSystemDisplayRuleProxy managedObj, NumberSystemDisplayRule.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -90,7 +89,6 @@ internal partial class Module1
     unsafe internal static void MarshalTagOrientationToNative(ref DBProxy.TagOrientationProxy managedObj, TagOrientation.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -110,7 +108,6 @@ internal partial class Module1
     unsafe internal static void MarshalNumberSystemJustifyOptionToNative(ref DBProxy.NumberSystemJustifyOptionProxy managedObj, NumberSystemJustifyOption.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -178,7 +175,6 @@ internal partial class Module1
     unsafe internal static void MarshalStairsNumberSystemReferenceOptionToNative(ref DBProxy.Architecture.StairsNumberSystemReferenceOptionProxy managedObj, StairsNumberSystemReferenceOption.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
     #endregion
     #region JoinEndType
@@ -240,7 +236,6 @@ internal partial class Module1
     unsafe internal static void MarshalStairsTextOrientationToNative(ref DBProxy.Architecture.StairsTextOrientationProxy managedObj, TextOrientation.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -268,7 +263,6 @@ internal partial class Module1
     unsafe internal static void MarshalStairsPathLineShapeAtCornerToNative(ref DBProxy.Architecture.StairsPathLineShapeAtCornerProxy managedObj, LineShape.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     /// <summary>
@@ -301,7 +295,6 @@ internal partial class Module1
     unsafe internal static void MarshalStairsRunJustificationToNative(ref DBProxy.Architecture.StairsRunJustificationProxy managedObj, StairsRunLocationPathJustification.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
     #endregion
     #region StairsRun
@@ -347,7 +340,6 @@ internal partial class Module1
     unsafe internal static void MarshalStairsUndersideSurfaceStyleToNative(ref DBProxy.Architecture.StairsUndersideSurfaceStyleProxy managedObj, StairsUndersideSurfaceType.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -367,7 +359,6 @@ internal partial class Module1
     unsafe internal static void MarshalTreadNosingPositionToNative(ref DBProxy.Architecture.TreadNosingPositionProxy managedObj, StairsNosingPlacement.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -387,7 +378,6 @@ internal partial class Module1
     unsafe internal static void MarshalRiserToTreadConnectionOptionToNative(ref DBProxy.Architecture.RiserToTreadConnectionOptionProxy managedObj, StairsRiserToTreadConnection.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -407,7 +397,6 @@ internal partial class Module1
     unsafe internal static void MarshalStairsEndConnectionTypeToNative(ref DBProxy.Architecture.StairsEndConnectionTypeProxy managedObj, StairsGeomUnjoinedEndCutStyle.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -440,7 +429,6 @@ internal partial class Module1
     unsafe internal static void MarshalSketchedCurveSlopeOptionToNative(ref DBProxy.Architecture.SketchedCurveSlopeOptionProxy managedObj, SketchedCurveSlopeOption.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -501,7 +489,6 @@ internal partial class Module1
     unsafe internal static void MarshalHandRailPositionToNative(ref DBProxy.Architecture.HandRailPositionProxy managedObj, HandRailPosition.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
@@ -513,7 +500,6 @@ internal partial class Module1
     unsafe internal static void MarshalRailingPlacementPositionToNative(ref DBProxy.Architecture.RailingPlacementPositionProxy managedObj, RailingPlacementPosition.Enum* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_enum tag)
     {
         *(int*)nativeObj = (int)managedObj;
-        return;
     }
 
     #endregion
