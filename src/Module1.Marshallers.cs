@@ -802,8 +802,7 @@ internal partial class Module1
 	{
 		// Builds the string up to the first null char, so text after an embedded null character is
 		// dropped.
-		char* text = GetAStringChars(nativeObj);
-		managedObj = new string(text);
+		managedObj = new string(GetAStringChars(nativeObj));
 	}
 
 	internal static unsafe void MarshalStringToNative(

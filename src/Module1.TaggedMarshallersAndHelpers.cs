@@ -6,10 +6,6 @@ using DBProxy = Autodesk.Revit.Proxy.DB;
 
 internal partial class Module1
 {
-
-    #region Module1
-
-
     #region Proxy conversions
 
     #region MultistoryStairs
@@ -764,9 +760,7 @@ internal partial class Module1
     /// </summary>
     unsafe internal static NativeGCHandleSlot* AllocTypeHandle(NativeGCHandleSlot* h, System.Type t)
     {
-        IntPtr treference = (IntPtr)GCHandle.Alloc(t);
-        void* nt = treference.ToPointer();
-        *(void**)h = nt;
+        *(IntPtr*)h = (IntPtr)GCHandle.Alloc(t);
         return h;
     }
     #endregion
@@ -830,7 +824,7 @@ internal partial class Module1
     }
     #endregion
 
-    #region functions
+    #region Block copies
     /// <summary>
     /// Count is in 4-byte elements, so 10 elements move 40 bytes. memmove allows the source and
     /// destination to overlap. The flag is not read. A very large count wraps the ulong
@@ -960,7 +954,7 @@ internal partial class Module1
     }
     #endregion
 
-    #region functions
+    #region Block copies
     /// <summary>
     /// Count is in 8-byte elements, so 3 elements move 24 bytes. Overlapping ranges are allowed,
     /// and the flag is not read.
@@ -1393,8 +1387,4 @@ internal partial class Module1
     #endregion
 
     #endregion
-
-
-    #endregion
-
 }
