@@ -97,7 +97,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The standard library's sized deallocation: 4096 bytes and more go back on the big-block path.
+    /// The standard library's sized deallocation: 4096 bytes and more go back on the big-block
+    /// path.
     /// </summary>
     internal static unsafe void DeallocateBuffer(void* p, ulong bytes)
     {

@@ -27,7 +27,6 @@ internal partial class Module1
 {
     private const uint CRITICAL_SECTION_NO_DEBUG_INFO = 0x01000000;
     private const uint ERROR_INVALID_PARAMETER = 87;
-    private const ushort VT_BSTR = 8;
     private const int DISP_E_BADVARTYPE = unchecked((int)0x80020008);
 
     [ThreadStatic]
@@ -113,8 +112,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int VariantCopy(tagVARIANT* dest, tagVARIANT* src)
     {
-        ushort vt = src->vt;
-        if (vt > 23 || vt == 9 || vt == 12 || vt == 13 || vt == 15)
+        var vt = (VarEnum)src->vt;
+        if (vt > VarEnum.VT_UINT || vt == VarEnum.VT_DISPATCH || vt == VarEnum.VT_VARIANT
+            || vt == VarEnum.VT_UNKNOWN || (int)vt == 15)
         {
             return DISP_E_BADVARTYPE;
         }
@@ -122,12 +122,12 @@ internal partial class Module1
         {
             return 0;
         }
-        if (dest->vt == VT_BSTR)
+        if ((VarEnum)dest->vt == VarEnum.VT_BSTR)
         {
             SysFreeString((char*)dest->Value);
         }
         *dest = *src;
-        if (vt == VT_BSTR && src->Value != 0)
+        if (vt == VarEnum.VT_BSTR && src->Value != 0)
         {
             dest->Value = (long)SysAllocStringByteLen(src->Value, SysStringByteLen((ulong)src->Value));
         }
