@@ -773,9 +773,9 @@ internal partial class Module1
     /// </summary>
     unsafe internal static SpecialParameterValue* TakeSpecialParameterValue(NativeSpecialParameterValueSlot* h)
     {
-        var pos = *(SpecialParameterValue**)h;
+        var value = *(SpecialParameterValue**)h;
         *(long*)h = 0;
-        return pos;
+        return value;
     }
 
     /// <summary>
@@ -795,9 +795,9 @@ internal partial class Module1
     /// </summary>
     unsafe internal static DoubleParameterValue* TakeDoubleParameterValue(DoubleParameterValueHolder* h)
     {
-        var pos = *(DoubleParameterValue**)h;
+        var value = *(DoubleParameterValue**)h;
         *(long*)h = 0;
-        return pos;
+        return value;
     }
 
     /// <summary>
@@ -818,9 +818,9 @@ internal partial class Module1
     /// </summary>
     unsafe internal static FailureMessage* TakeFailureMessage(FailureMessageHolder* h)
     {
-        var pos = *(FailureMessage**)h;
+        var value = *(FailureMessage**)h;
         *(long*)h = 0;
-        return pos;
+        return value;
     }
     #endregion
 
